@@ -271,7 +271,7 @@ namespace RVServer
                                 if (int.TryParse(worksheet.Cell(j, red).Value.ToString(), out kolona))
                                 {
                                     worksheet.Cell(j, red).Style.NumberFormat.Format = "0";
-                                    worksheet.Cell(j, red).DataType = XLCellValues.Number;
+                                    worksheet.Cell(j, red).DataType = XLDataType.Number;
                                 }
                             }
                             red++;

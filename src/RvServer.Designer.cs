@@ -27,6 +27,7 @@ namespace RVServer
             this.btnBackupBaze = new System.Windows.Forms.Button();
             this.button2 = new System.Windows.Forms.Button();
             this.btnBrisanjeUredjaja = new System.Windows.Forms.Button();
+            this.btnOpen = new System.Windows.Forms.Button();
             this.tabControl1.SuspendLayout();
             this.tabPage1.SuspendLayout();
             this.tabPage2.SuspendLayout();
@@ -175,6 +176,7 @@ namespace RVServer
             // 
             // tabPage2
             // 
+            this.tabPage2.Controls.Add(this.btnOpen);
             this.tabPage2.Controls.Add(this.btnBrisanjeUredjaja);
             this.tabPage2.Controls.Add(this.btnBackupBaze);
             this.tabPage2.Controls.Add(this.btnRTLog);
@@ -217,6 +219,16 @@ namespace RVServer
             this.btnBrisanjeUredjaja.UseVisualStyleBackColor = true;
             this.btnBrisanjeUredjaja.Click += new System.EventHandler(this.btnBrisanjeUredjaja_Click);
             // 
+            // btnOpen
+            // 
+            this.btnOpen.Location = new System.Drawing.Point(6, 92);
+            this.btnOpen.Name = "btnOpen";
+            this.btnOpen.Size = new System.Drawing.Size(93, 23);
+            this.btnOpen.TabIndex = 12;
+            this.btnOpen.Text = "Upis korisnika";
+            this.btnOpen.UseVisualStyleBackColor = true;
+            this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
+            // 
             // RvServer
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -258,6 +270,7 @@ namespace RVServer
         private System.Windows.Forms.TabPage tabPage2;
         private System.Windows.Forms.Button btnBackupBaze;
         private System.Windows.Forms.Button btnBrisanjeUredjaja;
+        private System.Windows.Forms.Button btnOpen;
 
 
     }

@@ -55,6 +55,7 @@ namespace RVServer
             Thread.Sleep(3000);
             AddControls();
             DM = new DataManager();
+            RTLogRead += DM.proccessData;
         }
 
         private void AddControls()
@@ -217,9 +218,10 @@ namespace RVServer
             _connectionTimer.Interval = RecconectInterval;
             _connectionTimer.Tick += _connectionTimer_Tick;
             _connectionTimer.Start();
-            // RtLogTimer gets its interval and handler here but is not started here.
+            // RtLogTimer gets its interval and handler here and starts with the connections.
             RtLogTimer.Interval = 1500;
             RtLogTimer.Tick += RtLogTimer_Tick;
+            RtLogTimer.Start();
         }
 
         private void RtLogTimer_Tick(object sender, EventArgs e)
@@ -228,7 +230,10 @@ namespace RVServer
             {
                 if (DeviceCommunicator.Instance.IsConnected(ip))
                 {
-                    DeviceCommunicator.Instance.GetDeviceRTLog(ip);
+                    foreach (var ev in DeviceCommunicator.Instance.GetDeviceRTLog(ip))
+                    {
+                        RTLogRead?.Invoke(ev);
+                    }
                 }
             }
         }
@@ -577,8 +582,8 @@ namespace RVServer
                     MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
                     int operation = -1;
-                    // This walks FrmLogIn.IpAddresses and skips readers that are not connected.
-                    foreach (string ip in FrmLogIn.IpAddresses)
+                    // This walks the configured readers and skips those that are not connected.
+                    foreach (string ip in IpAddresses)
                     {
                         if (DeviceCommunicator.Instance.IsConnected(ip))
                         {

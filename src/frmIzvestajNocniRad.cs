@@ -448,7 +448,7 @@ namespace RVServer
                                 if (int.TryParse(ws.Cell(row, col).Value.ToString(), out n))
                                 {
                                     ws.Cell(row, col).Style.NumberFormat.Format = "0";
-                                    ws.Cell(row, col).DataType = XLCellValues.Number;
+                                    ws.Cell(row, col).DataType = XLDataType.Number;
                                 }
 
                             }

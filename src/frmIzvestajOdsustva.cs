@@ -328,7 +328,7 @@ namespace RVServer
                             if (int.TryParse(istor.Cell(j, i).Value.ToString(), out int r))
                             {
                                 istor.Cell(j, i).Style.NumberFormat.Format = "0";
-                                istor.Cell(j, i).DataType = ClosedXML.Excel.XLCellValues.Number;
+                                istor.Cell(j, i).DataType = ClosedXML.Excel.XLDataType.Number;
                             }
                         }
                     }

@@ -71,7 +71,7 @@ namespace RVServer
                             if (int.TryParse(worksheet.Cell(rint, cint).Value.ToString(), out num3))
                             {
                                 worksheet.Cell(rint, cint).Style.NumberFormat.Format = "0";
-                                worksheet.Cell(rint, cint).DataType = XLCellValues.Number;
+                                worksheet.Cell(rint, cint).DataType = XLDataType.Number;
                             }
                             rint++;
                         }

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+
+namespace RVServer
+{
+    /// <summary>
+    /// Hands the import thread its date range (start, end) and the lines read.
+    /// </summary>
+    public class Misc
+    {
+        public List<DateTime> DateTimes = new List<DateTime>();
+        public List<string> StringList = new List<string>();
+    }
+
+    /// <summary>
+    /// Receives one reader event, as DataManager.proccessData does.
+    /// </summary>
+    public delegate void DataRead(object sender);
+}
