@@ -27,6 +27,7 @@ namespace RVServer
             this.btnPrikazi = new System.Windows.Forms.Button();
             this.cbMesec = new System.Windows.Forms.ComboBox();
             this.btnExportXLS = new System.Windows.Forms.Button();
+            this.btnIzvoz = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.dgvDani)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudGodina)).BeginInit();
             this.SuspendLayout();
@@ -159,6 +160,16 @@ namespace RVServer
             this.btnExportXLS.UseVisualStyleBackColor = true;
             this.btnExportXLS.Click += new System.EventHandler(this.btnExportXLS_Click);
             // 
+            // btnIzvoz
+            // 
+            this.btnIzvoz.Location = new System.Drawing.Point(306, 55);
+            this.btnIzvoz.Name = "btnIzvoz";
+            this.btnIzvoz.Size = new System.Drawing.Size(75, 37);
+            this.btnIzvoz.TabIndex = 37;
+            this.btnIzvoz.Text = "Izvoz podataka";
+            this.btnIzvoz.UseVisualStyleBackColor = true;
+            this.btnIzvoz.Click += new System.EventHandler(this.btnIzvoz_Click);
+            // 
             // frmIzvestajNocniRad
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -166,6 +177,7 @@ namespace RVServer
             this.BackColor = System.Drawing.SystemColors.ActiveCaption;
             this.ClientSize = new System.Drawing.Size(820, 412);
             this.Controls.Add(this.btnExportXLS);
+            this.Controls.Add(this.btnIzvoz);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label1);
@@ -197,5 +209,6 @@ namespace RVServer
         private System.Windows.Forms.Button btnPrikazi;
         private System.Windows.Forms.ComboBox cbMesec;
         private System.Windows.Forms.Button btnExportXLS;
+        private System.Windows.Forms.Button btnIzvoz;
     }
 }

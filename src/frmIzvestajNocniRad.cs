@@ -373,6 +373,7 @@ namespace RVServer
         private void frmIzvestajNocniRad_Load(object sender, EventArgs e)
         {
             BackColor = FrmLogIn.BackgroundColor;
+            btnIzvoz.Enabled = FrmLogIn.exportdata;
             // In Load this runs only if a month is already chosen. Month, year and sector get
             // their defaults below.
             if (cbMesec.Text != "")
@@ -457,6 +458,17 @@ namespace RVServer
                     wb.SaveAs(saveFileDialog1.FileName);
                     MessageBox.Show("Uspesan izvoz fajla.", "RV Admin", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Opens the data export with the shown work list; the legend describes its columns.
+        /// </summary>
+        private void btnIzvoz_Click(object sender, EventArgs e)
+        {
+            if (_radnaLista != null)
+            {
+                new frmIzvozPodataka(_radnaLista, "Legenda: ID - Sifra zaposlenog, EVID - Evidencioni broj, JMBG - Maticni broj, Prezime - Prezime, Ime - Ime, Sektor - Sektor, SUMA - Ukupno nocnih sati").Show();
             }
         }
 

@@ -149,7 +149,7 @@ namespace RVServer
                     int suma = 0;
                     for (int j = 0; j < 12; j++)
                     {
-                        DateTime mes = new DateTime(DateTime.Now.Year, j + 1, 1);
+                        DateTime mes = new DateTime((int)nudGodina.Value, j + 1, 1);
                         int suma1 = 0;
                         foreach (DataRow item in o.Rows)
                         {
@@ -163,11 +163,11 @@ namespace RVServer
                             }
                             else
                             {
-                                DateTime p = new DateTime(DateTime.Now.Year, j + 1, 1);
-                                DateTime k = new DateTime(DateTime.Now.Year, j + 1, System.DateTime.DaysInMonth(mes.Year, mes.Month));
+                                // Counts the days of this month that the absence covers.
+                                DateTime p = mes;
                                 for (int i = 0; i < System.DateTime.DaysInMonth(mes.Year, mes.Month); i++)
                                 {
-                                    if (pocetak.Date >= p.Date && pocetak.Date <= k.Date)
+                                    if (p.Date >= pocetak.Date && p.Date <= kraj.Date)
                                         suma1++;
                                     p = p.AddDays(1);
                                 }
