@@ -86,8 +86,8 @@ namespace RVServer.Tests
     }
 
     /// <summary>
-    /// Runs an action and answers every message box it opens (with the button of the given
-    /// result, or by closing it); returns their texts.
+    /// Runs an action and answers every message box it opens (with the button named as the
+    /// given result, or by closing it); returns their texts.
     /// </summary>
     internal static class Poruke
     {
@@ -105,7 +105,7 @@ namespace RVServer.Tests
                         if (f.GetType().Name == "MessageBoxForm" && f.Visible && vidjene.Add(f))
                         {
                             lock (tekstovi) tekstovi.Add(Privatno.Polje<string>(f, "msgbox_text"));
-                            var dugme = Privatno.Polje<Button[]>(f, "buttons").FirstOrDefault(b => b != null && b.DialogResult == odgovor);
+                            var dugme = Privatno.Polje<Button[]>(f, "buttons").FirstOrDefault(b => b != null && b.Text == odgovor.ToString());
                             f.BeginInvoke((Action)(() => { if (dugme != null) dugme.PerformClick(); else f.Close(); }));
                         }
                     }

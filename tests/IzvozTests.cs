@@ -1,0 +1,49 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace RVServer.Tests
+{
+    public class IzvozTests
+    {
+        [Fact]
+        public void IzvozUDbfPisePrikazaneRedoveIKolone()
+        {
+            var lista = new DataTable();
+            foreach (string kolona in new[] { "ID", "Prezime", "1", "2", "SUMA" })
+            {
+                lista.Columns.Add(kolona);
+            }
+            lista.Rows.Add("9001", "Petrović", "8", "", "8");
+            lista.Rows.Add("9002", "Jovanović", "", "2", "2");
+            string folder = Path.Combine(Path.GetTempPath(), "rvadmin-izvoz");
+            Directory.CreateDirectory(folder);
+            File.Delete(Path.Combine(folder, "Izvoz.DBF"));
+
+            using (var forma = new frmIzvozPodataka(lista, "Legenda: ID - Sifra, Prezime - Prezime zaposlenog, SUMA - Ukupno"))
+            {
+                var zaglavlje = Privatno.Polje<ListView>(forma, "lstZaglavlje");
+                Assert.Equal(new[] { "ID Sifra", "Prezime Prezime zaposlenog", "SUMA Ukupno" },
+                    zaglavlje.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
+                zaglavlje.Items[0].Checked = false;
+                Privatno.Klik(forma, "btnPrikazi_Click");
+                var prikaz = new DataSet();
+                prikaz.Tables.Add(Privatno.Polje<DataTable>(forma, "kopija").Copy());
+                Assert.Equal(new[] { "Uspesan izvoz fajla." }, Poruke.Odgovori(() => forma.DataSetIntoDBF(folder, "Izvoz", prikaz)));
+            }
+
+            byte[] dbf = File.ReadAllBytes(Path.Combine(folder, "Izvoz.DBF"));
+            int zapisa = BitConverter.ToInt32(dbf, 4), zaglavljeDuzina = BitConverter.ToInt16(dbf, 8), zapisDuzina = BitConverter.ToInt16(dbf, 10);
+            var polja = Enumerable.Range(0, (zaglavljeDuzina - 33) / 32).Select(i => Encoding.ASCII.GetString(dbf, 32 + 32 * i, 11).TrimEnd('\0')).ToArray();
+            Assert.Equal(new[] { "PREZIME", "SUMA" }, polja);
+            var zapisi = Enumerable.Range(0, zapisa).Select(i => Encoding.GetEncoding(1250).GetString(dbf, zaglavljeDuzina + i * zapisDuzina, zapisDuzina)).ToArray();
+            Assert.Equal(new[] { "Petrović", "Jovanović" }, zapisi.Select(z => z.Substring(1, 100).Trim()));
+            Assert.Equal(new[] { "8", "2" }, zapisi.Select(z => z.Substring(101).Trim()));
+            Assert.Equal(0x1A, dbf.Last());
+        }
+    }
+}
