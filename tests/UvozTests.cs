@@ -11,26 +11,43 @@ namespace RVServer.Tests
     /// The import screen with two stand-in readers, 127.0.0.1 and 127.0.0.2, in a folder of the
     /// test's own (RVADMIN_READERS).
     /// </summary>
-    public class UvozTests
+    public class UvozTests : IClassFixture<UvozTests.Ekran>
     {
         private const string Zaglavlje = "No,Pin,Card,Door,Event,Direction,Time";
         private static readonly string Citaci = Path.Combine(Path.GetTempPath(), "rvadmin-citaci");
-        private static readonly Lazy<RvServer> Server = new Lazy<RvServer>(() =>
-        {
-            Environment.SetEnvironmentVariable("RVADMIN_READERS", Citaci);
-            Directory.CreateDirectory(Path.Combine(Citaci, "127.0.0.1"));
-            Directory.CreateDirectory(Path.Combine(Citaci, "127.0.0.2"));
-            var ini = new IniFile(AppDomain.CurrentDomain.BaseDirectory + "data\\config.ini");
-            ini.WritePrivateProfileString("connection", "IP", "127.0.0.1,127.0.0.2");
-            ini.WritePrivateProfileString("Buffer size", "buffer", "65536");
-            ini.WritePrivateProfileString("Connection", "Recconect interval", "1");
-            var server = new RvServer();
-            server.Show();
-            return server;
-        });
+        private readonly RvServer server;
 
-        public UvozTests()
+        /// <summary>One import screen for all the tests, with the tray icon let go at the end.</summary>
+        public class Ekran : IDisposable
         {
+            public readonly RvServer Server;
+
+            public Ekran()
+            {
+                Baza.Pripremi();
+                Environment.SetEnvironmentVariable("RVADMIN_READERS", Citaci);
+                Directory.CreateDirectory(Path.Combine(Citaci, "127.0.0.1"));
+                Directory.CreateDirectory(Path.Combine(Citaci, "127.0.0.2"));
+                var ini = new IniFile(AppDomain.CurrentDomain.BaseDirectory + "data\\config.ini");
+                ini.WritePrivateProfileString("connection", "IP", "127.0.0.1,127.0.0.2");
+                ini.WritePrivateProfileString("Buffer size", "buffer", "65536");
+                ini.WritePrivateProfileString("Connection", "Recconect interval", "1");
+                Server = new RvServer();
+                Server.Show();
+            }
+
+            public void Dispose()
+            {
+                RvServer.RtLogTimer.Stop();
+                Privatno.Polje<System.Windows.Forms.Timer>(Server, "_connectionTimer").Stop();
+                Privatno.Polje<NotifyIcon>(Server, "_notIc").Dispose();
+                Server.Dispose();
+            }
+        }
+
+        public UvozTests(Ekran ekran)
+        {
+            server = ekran.Server;
             Baza.Pripremi();
             Baza.Izvrsi("delete from log where datum between '2024-05-06' and '2024-05-09'");
         }
@@ -54,7 +71,6 @@ namespace RVServer.Tests
         [Fact]
         public void SinhronizacijaUvoziDogadjajeObaCitacaIstoPriPonovnomUvozu()
         {
-            var server = Server.Value;
             Upisi("127.0.0.1", "transaction", Zaglavlje,
                 Dogadjaj(9001, 0, new DateTime(2024, 5, 6, 6, 50, 0)),
                 Dogadjaj(9001, 0, new DateTime(2024, 5, 6, 6, 51, 0)),
@@ -84,7 +100,6 @@ namespace RVServer.Tests
         [Fact]
         public void DogadjajIzRealnogLogaStizeUBazuJednom()
         {
-            var server = Server.Value;
             Assert.True(RvServer.RtLogTimer.Enabled);
             Upisi("127.0.0.2", "rtlog", Dogadjaj(9003, 0, new DateTime(2024, 5, 8, 7, 2, 0)));
             Privatno.Klik(server, "RtLogTimer_Tick");
@@ -96,7 +111,6 @@ namespace RVServer.Tests
         [Fact]
         public void BrisanjeUredjajaPrazniTransakcijePovezanihCitaca()
         {
-            var server = Server.Value;
             Upisi("127.0.0.1", "transaction", Zaglavlje, Dogadjaj(9001, 0, new DateTime(2024, 5, 6, 6, 50, 0)));
             Upisi("127.0.0.2", "transaction", Zaglavlje, Dogadjaj(9002, 0, new DateTime(2024, 5, 6, 6, 50, 0)));
             var poruke = Poruke.Odgovori(() => Privatno.Klik(server, "btnBrisanjeUredjaja_Click"), DialogResult.Yes);
