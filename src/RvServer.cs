@@ -617,6 +617,7 @@ namespace RVServer
             {
                 components.Dispose();
             }
+            RTLogRead -= DM.proccessData;
             base.Dispose(disposing);
         }
         #endregion Dispose
