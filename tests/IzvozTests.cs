@@ -11,7 +11,7 @@ namespace RVServer.Tests
     public class IzvozTests
     {
         [Fact]
-        public void IzvozUDbfPisePrikazaneRedoveIKolone()
+        public void IzvozUCsvIDbfPisePrikazaneKoloneURedosleduPrikaza()
         {
             var lista = new DataTable();
             foreach (string kolona in new[] { "ID", "Prezime", "1", "2", "SUMA" })
@@ -26,23 +26,28 @@ namespace RVServer.Tests
 
             using (var forma = new frmIzvozPodataka(lista, "Legenda: ID - Sifra, Prezime - Prezime zaposlenog, SUMA - Ukupno"))
             {
+                forma.Show();
                 var zaglavlje = Privatno.Polje<ListView>(forma, "lstZaglavlje");
                 Assert.Equal(new[] { "ID Sifra", "Prezime Prezime zaposlenog", "SUMA Ukupno" },
                     zaglavlje.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
                 zaglavlje.Items[0].Checked = false;
                 Privatno.Klik(forma, "btnPrikazi_Click");
-                var prikaz = new DataSet();
-                prikaz.Tables.Add(Privatno.Polje<DataTable>(forma, "kopija").Copy());
-                Assert.Equal(new[] { "Uspesan izvoz fajla." }, Poruke.Odgovori(() => forma.DataSetIntoDBF(folder, "Izvoz", prikaz)));
+                // Prezime dragged behind SUMA in the preview.
+                Privatno.Polje<CustomDGV>(forma, "dgvPrikaz").Columns["Prezime"].DisplayIndex = 2;
+                string csv = Path.Combine(folder, "Izvoz.csv");
+                File.Delete(csv);
+                Assert.Equal(new[] { "Uspesan izvoz fajla." }, Poruke.Odgovori(() => Privatno.Klik(forma, "btnExportCSV_Click"), datoteka: csv));
+                Assert.Equal(new[] { "SUMA,Prezime", "8,Petrović", "2,Jovanović" }, File.ReadAllLines(csv));
+                Assert.Equal(new[] { "Uspesan izvoz fajla." }, Poruke.Odgovori(() => Privatno.Klik(forma, "btnExportDBF_Click"), datoteka: Path.Combine(folder, "Izvoz.DBF")));
             }
 
             byte[] dbf = File.ReadAllBytes(Path.Combine(folder, "Izvoz.DBF"));
             int zapisa = BitConverter.ToInt32(dbf, 4), zaglavljeDuzina = BitConverter.ToInt16(dbf, 8), zapisDuzina = BitConverter.ToInt16(dbf, 10);
             var polja = Enumerable.Range(0, (zaglavljeDuzina - 33) / 32).Select(i => Encoding.ASCII.GetString(dbf, 32 + 32 * i, 11).TrimEnd('\0')).ToArray();
-            Assert.Equal(new[] { "PREZIME", "SUMA" }, polja);
+            Assert.Equal(new[] { "SUMA", "PREZIME" }, polja);
             var zapisi = Enumerable.Range(0, zapisa).Select(i => Encoding.GetEncoding(1250).GetString(dbf, zaglavljeDuzina + i * zapisDuzina, zapisDuzina)).ToArray();
-            Assert.Equal(new[] { "Petrović", "Jovanović" }, zapisi.Select(z => z.Substring(1, 100).Trim()));
-            Assert.Equal(new[] { "8", "2" }, zapisi.Select(z => z.Substring(101).Trim()));
+            Assert.Equal(new[] { "8", "2" }, zapisi.Select(z => z.Substring(1, 100).Trim()));
+            Assert.Equal(new[] { "Petrović", "Jovanović" }, zapisi.Select(z => z.Substring(101).Trim()));
             Assert.Equal(0x1A, dbf.Last());
         }
     }

@@ -71,7 +71,12 @@ namespace RVServer.Tests
 
         public static T Polje<T>(object o, string ime)
         {
-            return (T)o.GetType().GetField(ime, Sve).GetValue(o);
+            var tip = o.GetType();
+            while (tip.GetField(ime, Sve) == null)
+            {
+                tip = tip.BaseType;
+            }
+            return (T)tip.GetField(ime, Sve).GetValue(o);
         }
 
         public static object Pozovi(object o, string ime, params object[] argumenti)
@@ -87,11 +92,12 @@ namespace RVServer.Tests
 
     /// <summary>
     /// Runs an action and answers every message box it opens (with the button named as the
-    /// given result, or by closing it); returns their texts.
+    /// given result, or by closing it) and every file dialog (with the given file); returns the
+    /// message boxes' texts.
     /// </summary>
     internal static class Poruke
     {
-        public static List<string> Odgovori(Action akcija, DialogResult odgovor = DialogResult.OK)
+        public static List<string> Odgovori(Action akcija, DialogResult odgovor = DialogResult.OK, string datoteka = null)
         {
             var tekstovi = new List<string>();
             var vidjene = new HashSet<Form>();
@@ -107,6 +113,13 @@ namespace RVServer.Tests
                             lock (tekstovi) tekstovi.Add(Privatno.Polje<string>(f, "msgbox_text"));
                             var dugme = Privatno.Polje<Button[]>(f, "buttons").FirstOrDefault(b => b != null && b.Text == odgovor.ToString());
                             f.BeginInvoke((Action)(() => { if (dugme != null) dugme.PerformClick(); else f.Close(); }));
+                        }
+                        else if (f.GetType().Name == "DialogForm" && f.Visible && vidjene.Add(f))
+                        {
+                            object dijalog = Privatno.Polje<object>(f, "owner");
+                            var ime = Privatno.Polje<ComboBox>(dijalog, "fileNameComboBox");
+                            var dugme = Privatno.Polje<Button>(dijalog, "openSaveButton");
+                            f.BeginInvoke((Action)(() => { ime.Text = datoteka; dugme.PerformClick(); }));
                         }
                     }
                     Thread.Sleep(100);

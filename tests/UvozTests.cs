@@ -118,5 +118,15 @@ namespace RVServer.Tests
             Assert.Equal(new[] { Zaglavlje }, File.ReadAllLines(Path.Combine(Citaci, "127.0.0.1", "transaction.csv")));
             Assert.Equal(new[] { Zaglavlje }, File.ReadAllLines(Path.Combine(Citaci, "127.0.0.2", "transaction.csv")));
         }
+
+        [Fact]
+        public void UpisKorisnikaDodajeKorisnikeIzCsvPrvomCitacu()
+        {
+            Upisi("127.0.0.1", "user", "Pin,Name,Card", "1,Marko,101");
+            string csv = Path.Combine(Citaci, "korisnici.csv");
+            File.WriteAllLines(csv, new[] { "Card,Pin,Name", "102,2,Ana", "103,3,Ivan" });
+            Poruke.Odgovori(() => Privatno.Klik(server, "btnOpen_Click"), datoteka: csv);
+            Assert.Equal(new[] { "Pin,Name,Card", "1,Marko,101", "2,Ana,102", "3,Ivan,103" }, File.ReadAllLines(Path.Combine(Citaci, "127.0.0.1", "user.csv")));
+        }
     }
 }
