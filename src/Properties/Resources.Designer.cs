@@ -20,12 +20,6 @@ namespace RVServer.Properties
             }
         }
 
-        internal static System.Globalization.CultureInfo Culture
-        {
-            get { return resourceCulture; }
-            set { resourceCulture = value; }
-        }
-
         internal static System.Drawing.Icon Security_Reader2
         {
             get { return (System.Drawing.Icon)ResourceManager.GetObject("Security_Reader2", resourceCulture); }
