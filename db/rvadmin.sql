@@ -1,5 +1,6 @@
 -- RV Admin database: every table and column the program's SQL uses, and the rows it needs to
--- start. Loading it again keeps the data already there.
+-- start. Loading it again keeps the data already there, and brings the columns of a database made
+-- by an earlier version of this file to their types here.
 CREATE DATABASE IF NOT EXISTS rvadmin CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
 USE rvadmin;
 
@@ -23,7 +24,7 @@ CREATE TABLE IF NOT EXISTS zaposleni (
   prisutan TINYINT(1) NOT NULL DEFAULT 0,
   brigadno TINYINT(1) NOT NULL DEFAULT 0,
   privremenopovremeni TINYINT(1) NOT NULL DEFAULT 0,
-  datumzaposlenja DATE,
+  datumzaposlenja DATE NOT NULL,
   slika VARCHAR(255)
 );
 
@@ -69,7 +70,7 @@ CREATE TABLE IF NOT EXISTS log (
   BrKarticeINT VARCHAR(20),
   status VARCHAR(10),
   datum DATE,
-  vreme DATETIME,
+  vreme TIME,
   BrCitaca VARCHAR(10),
   ui VARCHAR(1),
   IDRadnika INT,
@@ -153,3 +154,8 @@ CREATE TABLE IF NOT EXISTS odsustva (
   ukupnodana INT NOT NULL,
   napomena VARCHAR(255)
 );
+
+-- Earlier versions: log.vreme was DATETIME (the time keeps, the date goes), and
+-- zaposleni.datumzaposlenja could be NULL (an employee without one stops the loading here).
+ALTER TABLE log MODIFY vreme TIME;
+ALTER TABLE zaposleni MODIFY datumzaposlenja DATE NOT NULL;

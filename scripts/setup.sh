@@ -5,7 +5,7 @@
 set -e
 cd "$(dirname "${BASH_SOURCE[0]}")/.."
 missing=""
-for p in mono-complete mariadb-server xvfb fonts-dejavu-core; do
+for p in mono-complete mariadb-server xvfb fonts-dejavu-core poppler-utils; do
     dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
 done
 if [ -n "$missing" ]; then

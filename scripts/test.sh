@@ -1,7 +1,9 @@
 #!/usr/bin/env bash
 # Installs and starts what is needed, builds, and runs the tests under Mono.
 . "$(dirname "$0")/setup.sh"
-dotnet build tests/RVServer.Tests.csproj -v q -nologo | grep -E "error|Build succeeded" || true
+# A failed build fails the command (pipefail), so no stale build is tested.
+set -o pipefail
+dotnet build tests/RVServer.Tests.csproj -v q -nologo | grep -E "error|Build succeeded"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 mono "$runner" tests/bin/Debug/net48/RVServer.Tests.dll -noshadow | tee /tmp/rvadmin-tests.log

@@ -1,4 +1,4 @@
-using System.Drawing;
+using System;
 using System.Windows.Forms;
 
 namespace RVServer
@@ -6,20 +6,36 @@ namespace RVServer
     /// <summary>
     /// The main menu as one menu strip ([Menu] Single=true), with HomeScreen's screens.
     /// </summary>
-    public class FrmMeni : Form
+    public partial class FrmMeni : Form
     {
         public FrmMeni()
         {
-            Text = "RV Admin";
+            InitializeComponent();
             BackColor = FrmLogIn.BackgroundColor;
-            ClientSize = new Size(640, 60);
-            var meni = new MenuStrip();
-            foreach (var ekran in HomeScreen.Ekrani)
-            {
-                meni.Items.Add(new ToolStripMenuItem(ekran.Item1, null, (o, e) => ekran.Item3().Show()) { Enabled = ekran.Item2() });
-            }
-            MainMenuStrip = meni;
-            Controls.Add(meni);
+            uvozPodatakaToolStripMenuItem.Enabled = FrmLogIn.importdata;
+            izvestajNocnihSatiToolStripMenuItem.Enabled = FrmLogIn.izvestaji;
+            izvestajOdsustvaToolStripMenuItem.Enabled = FrmLogIn.izvestaji;
+            izvestajKasnjenjaToolStripMenuItem.Enabled = FrmLogIn.izvestaji;
+        }
+
+        private void uvozPodatakaToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            HomeScreen.OtvoriUvozPodataka();
+        }
+
+        private void izvestajNocnihSatiToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new frmIzvestajNocniRad().Show();
+        }
+
+        private void izvestajOdsustvaToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new frmIzvestajOdsustva().Show();
+        }
+
+        private void izvestajKasnjenjaToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new frmKasnjenja().Show();
         }
     }
 }

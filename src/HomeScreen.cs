@@ -1,5 +1,5 @@
 using System;
-using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace RVServer
@@ -7,29 +7,47 @@ namespace RVServer
     /// <summary>
     /// The main menu: one button per screen, enabled by the logged-in role's privileges.
     /// </summary>
-    public class HomeScreen : Form
+    public partial class HomeScreen : Form
     {
-        /// <summary>The screens both main menus open: caption, privilege, and how to make it.</summary>
-        internal static readonly Tuple<string, Func<bool>, Func<Form>>[] Ekrani =
-        {
-            Tuple.Create("Uvoz podataka", (Func<bool>)(() => FrmLogIn.importdata), (Func<Form>)(() => new RvServer())),
-            Tuple.Create("Izveštaj noćnih sati", (Func<bool>)(() => FrmLogIn.izvestaji), (Func<Form>)(() => new frmIzvestajNocniRad())),
-            Tuple.Create("Izveštaj odsustva", (Func<bool>)(() => FrmLogIn.izvestaji), (Func<Form>)(() => new frmIzvestajOdsustva())),
-            Tuple.Create("Izveštaj kašnjenja", (Func<bool>)(() => FrmLogIn.izvestaji), (Func<Form>)(() => new frmKasnjenja()))
-        };
-
         public HomeScreen()
         {
-            Text = "RV Admin";
+            InitializeComponent();
             BackColor = FrmLogIn.BackgroundColor;
-            ClientSize = new Size(220, 20 + 40 * Ekrani.Length);
-            for (int i = 0; i < Ekrani.Length; i++)
-            {
-                var ekran = Ekrani[i];
-                var button = new Button { Text = ekran.Item1, Enabled = ekran.Item2(), Location = new Point(10, 10 + 40 * i), Size = new Size(200, 32) };
-                button.Click += (o, e) => ekran.Item3().Show();
-                Controls.Add(button);
-            }
+            btnUvozPodataka.Enabled = FrmLogIn.importdata;
+            btnIzvestajNocniRad.Enabled = FrmLogIn.izvestaji;
+            btnIzvestajOdsustva.Enabled = FrmLogIn.izvestaji;
+            btnIzvestajKasnjenja.Enabled = FrmLogIn.izvestaji;
+        }
+
+        /// <summary>
+        /// Shows the import screen that is open, or opens one. Both main menus use it: two screens
+        /// would each write every real-time event into the log.
+        /// </summary>
+        internal static void OtvoriUvozPodataka()
+        {
+            var server = Application.OpenForms.OfType<RvServer>().FirstOrDefault() ?? new RvServer();
+            server.Show();
+            server.WindowState = FormWindowState.Normal;
+        }
+
+        private void btnUvozPodataka_Click(object sender, EventArgs e)
+        {
+            OtvoriUvozPodataka();
+        }
+
+        private void btnIzvestajNocniRad_Click(object sender, EventArgs e)
+        {
+            new frmIzvestajNocniRad().Show();
+        }
+
+        private void btnIzvestajOdsustva_Click(object sender, EventArgs e)
+        {
+            new frmIzvestajOdsustva().Show();
+        }
+
+        private void btnIzvestajKasnjenja_Click(object sender, EventArgs e)
+        {
+            new frmKasnjenja().Show();
         }
     }
 }

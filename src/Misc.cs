@@ -11,9 +11,4 @@ namespace RVServer
         public List<DateTime> DateTimes = new List<DateTime>();
         public List<string> StringList = new List<string>();
     }
-
-    /// <summary>
-    /// Receives one reader event, as DataManager.proccessData does.
-    /// </summary>
-    public delegate void DataRead(object sender);
 }

@@ -617,7 +617,12 @@ namespace RVServer
             {
                 components.Dispose();
             }
+            // The screen stops with its timers: nobody would take what they read from the readers.
+            _connectionTimer.Stop();
+            RtLogTimer.Stop();
+            RtLogTimer.Tick -= RtLogTimer_Tick;
             RTLogRead -= DM.proccessData;
+            _notIc.Dispose();
             base.Dispose(disposing);
         }
         #endregion Dispose

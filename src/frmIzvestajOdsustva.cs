@@ -42,7 +42,7 @@ namespace RVServer
             cbSektor.DataSource = dtSektori.DefaultView;
             cbSektor.DisplayMember = "naziv";
             cbSektor.ValueMember = "id";
-            cbSektor.SelectedValue = "999";
+            cbSektor.SelectedValue = 999;
             // The connection is already closed here. The adapter's Fill opens a closed connection
             // itself and closes it again afterwards.
             cmd = new MySqlCommand("SELECT * FROM tipoviodsustva", con);
@@ -312,10 +312,16 @@ namespace RVServer
             if (savefileDialog.ShowDialog() == DialogResult.OK)
             {
                 ClosedXML.Excel.XLWorkbook wb = new ClosedXML.Excel.XLWorkbook();
-                wb.Worksheets.Add(evidencija, "Izveštaj odsustva " + (chkIndividualni.Checked ? cbZaposleni.Text : cbSektor.Text));
+                string nazivLista = "Izveštaj odsustva " + (chkIndividualni.Checked ? cbZaposleni.Text : cbSektor.Text);
+                // Excel allows at most 31 characters in a worksheet name.
+                if (nazivLista.Length > 31)
+                {
+                    nazivLista = nazivLista.Substring(0, 31);
+                }
+                wb.Worksheets.Add(evidencija, nazivLista);
                 ClosedXML.Excel.IXLWorksheet istor;
                 // The sheet name passed here must match the one used in Worksheets.Add exactly.
-                if (wb.TryGetWorksheet("Izveštaj odsustva " + (chkIndividualni.Checked ? cbZaposleni.Text : cbSektor.Text), out istor))
+                if (wb.TryGetWorksheet(nazivLista, out istor))
                 {
                     // The DataTable columns were added without a type, so they hold strings and
                     // ClosedXML writes them as text. Cells that parse as integers are switched to

@@ -138,7 +138,9 @@ namespace RVServer
             dialog1.Filter = "PDF|*.pdf";
             SaveFileDialog dialog2 = dialog1;
             string[] textArray1 = new string[] { "IZVEŠTAJ KAŠNJENJA ZA PERIOD ", this.dtpOd.Value.Date.ToShortDateString(), " do ", this.dtpDo.Value.Date.ToShortDateString(), "ZA SEKTOR - ", this.cbSektor.Text };
-            dialog2.FileName = string.Concat(textArray1);
+            // ToShortDateString follows the current culture and may contain '/', which is not
+            // allowed in a file name.
+            dialog2.FileName = string.Concat(textArray1).Replace('/', '.');
             if (dialog1.ShowDialog() == DialogResult.OK)
             {
                 using (FileStream stream = new FileStream(dialog1.FileName, FileMode.Create))
@@ -210,7 +212,7 @@ namespace RVServer
             this.cbSektor.DataSource = dataTable.DefaultView;
             this.cbSektor.DisplayMember = "naziv";
             this.cbSektor.ValueMember = "id";
-            this.cbSektor.SelectedValue = "999";
+            this.cbSektor.SelectedValue = 999;
             foreach (DataRow row in dataTable.Rows)
             {
                 this.NaziviSektora.Add((int) row["id"], row["naziv"].ToString());

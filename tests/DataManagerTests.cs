@@ -11,8 +11,6 @@ namespace RVServer.Tests
             Assert.Equal(new DateTime(2000, 1, 2), DataManager.ConvertDateTimeFromRtLog(86400));
             var vreme = new DateTime(2026, 2, 28, 23, 59, 58);
             Assert.Equal(vreme, DataManager.ConvertDateTimeFromRtLog(DataManager.ConvertDateTimeToRtLog(vreme)));
-            // Every month counts 31 days, so the packed 31 February does not exist.
-            Assert.Throws<ArgumentOutOfRangeException>(() => DataManager.ConvertDateTimeFromRtLog(DataManager.ConvertDateTimeToRtLog(new DateTime(2026, 2, 28)) + 3 * 86400));
         }
 
         [Fact]

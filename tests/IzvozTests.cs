@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -43,12 +44,22 @@ namespace RVServer.Tests
 
             byte[] dbf = File.ReadAllBytes(Path.Combine(folder, "Izvoz.DBF"));
             int zapisa = BitConverter.ToInt32(dbf, 4), zaglavljeDuzina = BitConverter.ToInt16(dbf, 8), zapisDuzina = BitConverter.ToInt16(dbf, 10);
-            var polja = Enumerable.Range(0, (zaglavljeDuzina - 33) / 32).Select(i => Encoding.ASCII.GetString(dbf, 32 + 32 * i, 11).TrimEnd('\0')).ToArray();
-            Assert.Equal(new[] { "SUMA", "PREZIME" }, polja);
-            var zapisi = Enumerable.Range(0, zapisa).Select(i => Encoding.GetEncoding(1250).GetString(dbf, zaglavljeDuzina + i * zapisDuzina, zapisDuzina)).ToArray();
-            Assert.Equal(new[] { "8", "2" }, zapisi.Select(z => z.Substring(1, 100).Trim()));
-            Assert.Equal(new[] { "Petrović", "Jovanović" }, zapisi.Select(z => z.Substring(101).Trim()));
-            Assert.Equal(0x1A, dbf.Last());
+            var polja = Enumerable.Range(0, (zaglavljeDuzina - 33) / 32).Select(i => 32 + 32 * i).ToArray();
+            Assert.Equal(new[] { "SUMA", "PREZIME" }, polja.Select(p => Encoding.ASCII.GetString(dbf, p, 11).TrimEnd('\0')));
+            var zapisi = new List<string>();
+            for (int i = 0; i < zapisa; i++)
+            {
+                // Each record starts with its deletion flag, then the fields at their lengths.
+                int pocetak = zaglavljeDuzina + i * zapisDuzina + 1;
+                var vrednosti = new List<string>();
+                foreach (int p in polja)
+                {
+                    vrednosti.Add(Encoding.GetEncoding(1250).GetString(dbf, pocetak, dbf[p + 16]).Trim());
+                    pocetak += dbf[p + 16];
+                }
+                zapisi.Add(string.Join(" ", vrednosti));
+            }
+            Assert.Equal(new[] { "8 Petrović", "2 Jovanović" }, zapisi);
         }
     }
 }

@@ -37,6 +37,24 @@ namespace RVServer.Tests
         }
 
         [Fact]
+        public void MeniTrakaOmogucavaStavkePoPravimaUloge()
+        {
+            var ini = new IniFile(System.AppDomain.CurrentDomain.BaseDirectory + "data\\config.ini");
+            ini.WritePrivateProfileString("Menu", "Single", "true");
+            try
+            {
+                Prijavi("test", "tajna");
+            }
+            finally
+            {
+                ini.WritePrivateProfileString("Menu", "Single", "false");
+            }
+            var meni = Application.OpenForms.OfType<FrmMeni>().Single();
+            Assert.Equal(new[] { false, true, true, true }, meni.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Enabled));
+            meni.Close();
+        }
+
+        [Fact]
         public void PogresnaLozinkaINepostojeciKorisnikDajuSvojePoruke()
         {
             Assert.Equal(new[] { "Uneli ste pogresnu lozinku!" }, Poruke.Odgovori(() => Prijavi("test", "pogresna")));

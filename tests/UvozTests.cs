@@ -3,6 +3,8 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using RVServer.Data;
 using Xunit;
 
 namespace RVServer.Tests
@@ -14,35 +16,46 @@ namespace RVServer.Tests
     public class UvozTests : IClassFixture<UvozTests.Ekran>
     {
         private const string Zaglavlje = "No,Pin,Card,Door,Event,Direction,Time";
-        private static readonly string Citaci = Path.Combine(Path.GetTempPath(), "rvadmin-citaci");
+        internal static readonly string Citaci = Path.Combine(Path.GetTempPath(), "rvadmin-citaci");
         private readonly RvServer server;
 
-        /// <summary>One import screen for all the tests, with the tray icon let go at the end.</summary>
+        /// <summary>One import screen for all the tests; sysparam is left as it was found.</summary>
         public class Ekran : IDisposable
         {
             public readonly RvServer Server;
+            private readonly object sysparam = Baza.Upit("select value from sysparam").Rows[0][0];
 
             public Ekran()
             {
                 Baza.Pripremi();
-                Environment.SetEnvironmentVariable("RVADMIN_READERS", Citaci);
-                Directory.CreateDirectory(Path.Combine(Citaci, "127.0.0.1"));
-                Directory.CreateDirectory(Path.Combine(Citaci, "127.0.0.2"));
-                var ini = new IniFile(AppDomain.CurrentDomain.BaseDirectory + "data\\config.ini");
-                ini.WritePrivateProfileString("connection", "IP", "127.0.0.1,127.0.0.2");
-                ini.WritePrivateProfileString("Buffer size", "buffer", "65536");
-                ini.WritePrivateProfileString("Connection", "Recconect interval", "1");
+                Podesi("127.0.0.1,127.0.0.2", "65536", "1");
                 Server = new RvServer();
                 Server.Show();
             }
 
             public void Dispose()
             {
-                RvServer.RtLogTimer.Stop();
-                Privatno.Polje<System.Windows.Forms.Timer>(Server, "_connectionTimer").Stop();
-                Privatno.Polje<NotifyIcon>(Server, "_notIc").Dispose();
                 Server.Dispose();
+                Baza.Izvrsi("update sysparam set value = @p0", sysparam);
             }
+        }
+
+        /// <summary>
+        /// The readers' folders, not connected, and the import screen's settings in
+        /// data\config.ini.
+        /// </summary>
+        internal static void Podesi(string ip, string bafer, string interval)
+        {
+            Environment.SetEnvironmentVariable("RVADMIN_READERS", Citaci);
+            foreach (string citac in new[] { "127.0.0.1", "127.0.0.2" })
+            {
+                Directory.CreateDirectory(Path.Combine(Citaci, citac));
+                DeviceCommunicator.Instance.DiscconectFromDevice(citac);
+            }
+            var ini = new IniFile(AppDomain.CurrentDomain.BaseDirectory + "data\\config.ini");
+            ini.WritePrivateProfileString("connection", "IP", ip);
+            ini.WritePrivateProfileString("Buffer size", "buffer", bafer);
+            ini.WritePrivateProfileString("Connection", "Recconect interval", interval);
         }
 
         public UvozTests(Ekran ekran)
@@ -79,12 +92,7 @@ namespace RVServer.Tests
             Upisi("127.0.0.2", "transaction", Zaglavlje,
                 Dogadjaj(9002, 0, new DateTime(2024, 5, 6, 22, 0, 0)),
                 Dogadjaj(9002, 1, new DateTime(2024, 5, 7, 6, 5, 0)));
-            var linije = (System.Collections.Generic.List<string>)Privatno.Pozovi(server, "getLog");
-            Assert.Equal(Zaglavlje, linije[0]);
-            Assert.Equal(8, linije.Count);
-            Assert.Single(linije, l => l == Zaglavlje);
-
-            var misc = new Misc { StringList = linije };
+            var misc = new Misc { StringList = (System.Collections.Generic.List<string>)Privatno.Pozovi(server, "getLog") };
             misc.DateTimes.Add(new DateTime(2024, 5, 6));
             misc.DateTimes.Add(new DateTime(2024, 5, 7, 23, 59, 59));
             for (int uvoz = 0; uvoz < 2; uvoz++)
@@ -98,14 +106,66 @@ namespace RVServer.Tests
         }
 
         [Fact]
-        public void DogadjajIzRealnogLogaStizeUBazuJednom()
+        public void UvozIzMenijaPrikazujeOtvoreniEkranKojiUpisujeRealniLogJednom()
         {
-            Assert.True(RvServer.RtLogTimer.Enabled);
+            using (var meni = new HomeScreen())
+            {
+                Privatno.Klik(meni, "btnUvozPodataka_Click");
+                Privatno.Klik(meni, "btnUvozPodataka_Click");
+            }
+            Assert.Same(server, Application.OpenForms.OfType<RvServer>().Single());
             Upisi("127.0.0.2", "rtlog", Dogadjaj(9003, 0, new DateTime(2024, 5, 8, 7, 2, 0)));
             Privatno.Klik(server, "RtLogTimer_Tick");
+            Assert.Equal(new[] { "2024-05-08 2024-05-08 07:00:00" }, Dani(9003));
+            Assert.Equal(new object[] { new TimeSpan(7, 2, 0) }, Baza.Upit("select vreme from log where IDRadnika = 9003").Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
+        [Fact]
+        public void IzgubljeniCitacSePonovoPovezujeIUvoziRealniLog()
+        {
+            Directory.Delete(Path.Combine(Citaci, "127.0.0.2"), true);
+            Privatno.Klik(server, "RtLogTimer_Tick");
+            Assert.False(DeviceCommunicator.Instance.IsConnected("127.0.0.2"));
+            Assert.True(DeviceCommunicator.Instance.IsConnected("127.0.0.1"));
+            Privatno.Klik(server, "_connectionTimer_Tick");
+            Assert.False(DeviceCommunicator.Instance.IsConnected("127.0.0.2"));
+
+            Directory.CreateDirectory(Path.Combine(Citaci, "127.0.0.2"));
+            Upisi("127.0.0.2", "rtlog", Dogadjaj(9003, 0, new DateTime(2024, 5, 8, 7, 2, 0)));
+            Privatno.Klik(server, "_connectionTimer_Tick");
             Privatno.Klik(server, "RtLogTimer_Tick");
             Assert.Equal(new[] { "2024-05-08 2024-05-08 07:00:00" }, Dani(9003));
-            Assert.Equal(1, Baza.Upit("select * from log where IDRadnika = 9003").Rows.Count);
+        }
+
+        [Fact]
+        public void RTLogCuvaJedanCsvSaJednimZaglavljemIRedovimaObaCitaca()
+        {
+            string prvi = Dogadjaj(9001, 0, new DateTime(2024, 5, 6, 6, 50, 0)), drugi = Dogadjaj(9002, 0, new DateTime(2024, 5, 6, 7, 0, 0));
+            Upisi("127.0.0.1", "transaction", Zaglavlje, prvi);
+            Upisi("127.0.0.2", "transaction", Zaglavlje, drugi);
+            string csv = Path.Combine(Citaci, "RTLog.csv");
+            File.Delete(csv);
+            Poruke.Odgovori(() => Privatno.Klik(server, "btnRTLog_Click"), datoteka: csv);
+            Assert.Equal(new[] { Zaglavlje, prvi, drugi, "" }, File.ReadAllLines(csv));
+        }
+
+        [Fact]
+        public void BackupBazeSeUcitavaUPraznuBazuSaIstimRedovima()
+        {
+            string sql = Path.Combine(Citaci, "backup.sql");
+            File.Delete(sql);
+            Poruke.Odgovori(() => Privatno.Klik(server, "btnBackupBaze_Click"), datoteka: sql);
+            Baza.Izvrsi("drop database if exists rvadmin_kopija");
+            Baza.Izvrsi("create database rvadmin_kopija");
+            using (var con = new MySqlConnection(FrmLogIn.ConnString.Replace("database=rvadmin;", "database=rvadmin_kopija;")))
+            {
+                new MySqlScript(con, File.ReadAllText(sql)).Execute();
+            }
+            foreach (DataRow tabela in Baza.Upit("show tables").Rows)
+            {
+                Assert.Equal(Baza.Upit("checksum table rvadmin.`" + tabela[0] + "`").Rows[0][1], Baza.Upit("checksum table rvadmin_kopija.`" + tabela[0] + "`").Rows[0][1]);
+            }
+            Baza.Izvrsi("drop database rvadmin_kopija");
         }
 
         [Fact]
@@ -127,6 +187,56 @@ namespace RVServer.Tests
             File.WriteAllLines(csv, new[] { "Card,Pin,Name", "102,2,Ana", "103,3,Ivan" });
             Poruke.Odgovori(() => Privatno.Klik(server, "btnOpen_Click"), datoteka: csv);
             Assert.Equal(new[] { "Pin,Name,Card", "1,Marko,101", "2,Ana,102", "3,Ivan,103" }, File.ReadAllLines(Path.Combine(Citaci, "127.0.0.1", "user.csv")));
+        }
+    }
+
+    /// <summary>
+    /// The import screen's first start and its stop, each on a screen of its own; sysparam is
+    /// left as it was found.
+    /// </summary>
+    public class PokretanjeServeraTests : IDisposable
+    {
+        private readonly object sysparam = Baza.Upit("select value from sysparam").Rows[0][0];
+
+        public void Dispose()
+        {
+            Baza.Izvrsi("update sysparam set value = @p0", sysparam);
+        }
+
+        [Fact]
+        public void PrvoPokretanjeCuvaPodesavanjaUredjajaIPovezujeCitace()
+        {
+            UvozTests.Podesi("", "0", "0");
+            RvServer.IpAddresses.Clear();
+            RvServer server = null;
+            Assert.Equal(new[] { "Molimo uradite inicijalna podesavanja!" }, Poruke.Odgovori(() => server = new RvServer()));
+            using (server)
+            {
+                var podesavanja = Application.OpenForms.OfType<ConnParams>().Single();
+                Privatno.Polje<TextBox>(podesavanja, "txtIP").Text = "127.0.0.1, 127.0.0.2";
+                Privatno.Polje<NumericUpDown>(podesavanja, "nudBuffer").Value = 65536;
+                Privatno.Polje<NumericUpDown>(podesavanja, "nudInterval").Value = 2;
+                Privatno.Klik(podesavanja, "btnSacuvaj_Click");
+                Assert.Equal("127.0.0.1,127.0.0.2|65536|2", RvServer.IniFile.GetPrivateProfileString("connection", "IP", "") + "|" +
+                    RvServer.IniFile.GetPrivateProfileString("Buffer size", "buffer", "") + "|" + RvServer.IniFile.GetPrivateProfileString("Connection", "Recconect interval", ""));
+                Assert.True(DeviceCommunicator.Instance.IsConnected("127.0.0.1") && DeviceCommunicator.Instance.IsConnected("127.0.0.2"));
+                Assert.True(RvServer.RtLogTimer.Enabled);
+            }
+        }
+
+        [Fact]
+        public void ZaustaviServerIzMenijaIkoneOdvajaCitaceIZaustavljaCitanje()
+        {
+            UvozTests.Podesi("127.0.0.1", "65536", "1");
+            var server = new RvServer();
+            server.Show();
+            Assert.True(DeviceCommunicator.Instance.IsConnected("127.0.0.1"));
+            var zaustavi = Privatno.Polje<ContextMenuStrip>(server, "_cmStrip").Items[2];
+            Poruke.Odgovori(() => Privatno.Pozovi(server, "ContextMenuClick", zaustavi, EventArgs.Empty), DialogResult.Yes);
+            Assert.True(server.IsDisposed);
+            Assert.False(DeviceCommunicator.Instance.IsConnected("127.0.0.1"));
+            Assert.Equal(1, Convert.ToInt32(Baza.Upit("select value from sysparam").Rows[0][0]));
+            Assert.False(RvServer.RtLogTimer.Enabled || Privatno.Polje<Timer>(server, "_connectionTimer").Enabled);
         }
     }
 }

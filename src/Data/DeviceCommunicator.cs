@@ -92,6 +92,11 @@ namespace RVServer.Data
             }
             var buffer = new byte[RvServer.Buffersize];
             int length = read(_connections[ip], buffer);
+            if (length < 0)
+            {
+                // A failed read drops the connection, so the reconnect timer tries the reader again.
+                DiscconectFromDevice(ip);
+            }
             return length > 0 ? Encoding.UTF8.GetString(buffer, 0, length) : "";
         }
     }

@@ -1,7 +1,8 @@
 // STAND-IN: the card readers and their maker's Windows communication library cannot be had
 // here. This plain replacement keeps each reader as a folder named by its address, under the
 // folder that the environment variable RVADMIN_READERS names, else "readers" beside the program.
-// A reader answers only where its folder exists. Each table is a file <table>.csv (a header line,
+// A reader answers only where its folder exists: a connected reader whose folder is removed fails
+// every call (-1) as a lost one does. Each table is a file <table>.csv (a header line,
 // then rows); the real-time log is rtlog.csv, whose rows are handed out once.
 using System;
 using System.Collections.Generic;
@@ -49,8 +50,8 @@ namespace ReaderLibrary
         }
 
         /// <summary>
-        /// Copies the table's text into buffer and returns its length; -1 for an unknown handle,
-        /// -2 where the buffer is too small.
+        /// Copies the table's text into buffer and returns its length; -1 for an unknown handle or
+        /// a reader that is gone, -2 where the buffer is too small.
         /// </summary>
         public static int GetDeviceData(IntPtr handle, byte[] buffer, int bufferSize, string table)
         {
@@ -151,7 +152,7 @@ namespace ReaderLibrary
             lock (Handles)
             {
                 string folder;
-                return Handles.TryGetValue(handle.ToInt32(), out folder) ? Path.Combine(folder, table + ".csv") : null;
+                return Handles.TryGetValue(handle.ToInt32(), out folder) && Directory.Exists(folder) ? Path.Combine(folder, table + ".csv") : null;
             }
         }
 
