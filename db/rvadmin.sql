@@ -98,7 +98,7 @@ CREATE TABLE IF NOT EXISTS parametri (
 );
 INSERT IGNORE INTO parametri VALUES
   (1, 'tolerancijaKasnjenja', 5), (2, 'rezervisano1', 0), (3, 'odstupanjePrekovremeni', 15),
-  (4, 'rezervisano2', 0), (5, 'offsetUlaz', 30), (6, 'offsetIzlaz', 60), (7, 'vikendUFond', 0),
+  (4, 'osvezavanje', 0), (5, 'offsetUlaz', 30), (6, 'offsetIzlaz', 60), (7, 'vikendUFond', 0),
   (8, 'topliObrok', 4);
 
 CREATE TABLE IF NOT EXISTS sysparam (

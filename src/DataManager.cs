@@ -39,7 +39,7 @@ namespace RVServer
 
                     // zaposleni.id appears three times, and both BrKarticeInt and IdRadnika take
                     // it. If several rows come back the last one wins; if none, IdRadnika stays
-                    // null and nothing is written.
+                    // null, nothing is written and the connection is closed.
                     MySqlCommand cd2 = new MySqlCommand("Select brojkartice,ime,prezime,sektori.Naziv as sektor,zaposleni.id,aktivan,prisutan,zaposleni.id,slika,zaposleni.id from zaposleni,sektori where zaposleni.sektorid = sektori.id and zaposleni.id=@id", uvodnaKon);
                     cd2.Parameters.AddWithValue("@id", data[1]);
                     MySqlDataReader reader = cd2.ExecuteReader();
@@ -216,6 +216,10 @@ namespace RVServer
                                 vremeIzvrsenja = stopwatch.Elapsed;
                             }
                         }
+                    }
+                    else
+                    {
+                        uvodnaKon.Close();
                     }
                 }
             }

@@ -154,10 +154,11 @@ namespace RVServer
                 for (int i = 0; i < alTableColumnsName.Count; i++)
                 {
                     insertString = insertString + "?,";
-                    // Every value goes in as its ToString() text. OleDb binds '?' by position, so
-                    // the parameter names are not used. Parameters are cleared for each row
-                    // because the same command is reused.
-                    command.Parameters.AddWithValue("@p" + i, row[alTableColumnsName[i].ToString()].ToString());
+                    // Every value goes in as its ToString() text, and an empty cell as NULL, which
+                    // a number or date field takes. OleDb binds '?' by position, so the parameter
+                    // names are not used. Parameters are cleared for each row because the same
+                    // command is reused.
+                    command.Parameters.AddWithValue("@p" + i, row[alTableColumnsName[i].ToString()] == DBNull.Value ? (object)DBNull.Value : row[alTableColumnsName[i].ToString()].ToString());
                 }
 
                 insertString = insertString.Substring(0, insertString.Length - 1) + ")";
@@ -318,11 +319,11 @@ namespace RVServer
                 var sb = new StringBuilder();
 
                 var headers = kopija.Columns.Cast<DataColumn>();
-                sb.AppendLine(string.Join(",", headers.Select(column => column.ColumnName)));
+                sb.AppendLine(string.Join(",", headers.Select(column => PoljeCSV(column.ColumnName))));
 
                 foreach (DataRow row in kopija.Rows)
                 {
-                    var fields = row.ItemArray.Select(field => field.ToString());
+                    var fields = row.ItemArray.Select(field => PoljeCSV(field.ToString()));
                     sb.AppendLine(string.Join(",", fields));
                 }
 
@@ -332,6 +333,15 @@ namespace RVServer
             }
 
         }
+        /// <summary>
+        /// A field holding a comma, quote or line break is quoted, with its quotes doubled, so it
+        /// stays one field.
+        /// </summary>
+        private static string PoljeCSV(string polje)
+        {
+            return polje.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? polje : "\"" + polje.Replace("\"", "\"\"") + "\"";
+        }
+
         private void chkSve_CheckedChanged(object sender, EventArgs e)
         {
             foreach (ListViewItem c in lstZaglavlje.Items)

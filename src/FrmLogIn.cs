@@ -60,7 +60,7 @@ namespace RVServer
 
             Ip = ini.GetPrivateProfileString("Database", "IP", "localhost");
             BackgroundColor = ColorTranslator.FromHtml(ini.GetPrivateProfileString("Color", "Background", "#45AED1"));
-            ConnString = "server=" + Ip + ";database=rvadmin;user id=root;password=YOUR_DB_PASSWORD;";
+            ConnString = "server=" + Ip + ";database=rvadmin;user id=" + ini.GetPrivateProfileString("Database", "User", "") + ";password=" + ini.GetPrivateProfileString("Database", "Password", "") + ";";
             
             InitializeComponent();
             
@@ -70,7 +70,7 @@ namespace RVServer
             var ip = ini.GetPrivateProfileString("connection", "IP", "");
             foreach (var i in ip.Split(','))
             {
-                if (!String.IsNullOrEmpty(i) && !IpAddresses.Contains(i))
+                if (!String.IsNullOrWhiteSpace(i) && !IpAddresses.Contains(i.Trim()))
                 {
                     IpAddresses.Add(i.Trim());
                 }
@@ -108,13 +108,14 @@ namespace RVServer
             MySqlDataAdapter da2 = new MySqlDataAdapter(myCommand2);
             DataTable dt2 = new DataTable();
             da2.Fill(dt2);
+            myConnection.Close();
 
             offsetUlaz = int.Parse(dt2.Rows[4][2].ToString());
             offsetIzlaz = int.Parse(dt2.Rows[5][2].ToString());
             tolerancijaKas = int.Parse(dt2.Rows[0][2].ToString());
             vikendUFond = ((int)dt2.Rows[6][2] != 0);
             OdstupanjePrekovremeni = Convert.ToDouble(dt2.Rows[2][2])/60;
-            Osvezavanje = (int) dt2.Rows[2][2];
+            Osvezavanje = (int) dt2.Rows[3][2];
             TopliObrok = (int)dt2.Rows[7][2];
 
 
@@ -165,6 +166,7 @@ namespace RVServer
         private void btnLogIn_Click(object sender, EventArgs e)
         {
             string pw = "";
+            int role = 0;
 
             _con.Open();
             MySqlCommand cmd = _con.CreateCommand();
@@ -176,11 +178,11 @@ namespace RVServer
                 while (dr.Read())
                 {
                     pw = dr.GetValue(2).ToString(); //iscitano je uneta sifra
+                    role = dr.GetInt32(3); // izvlaci id Role nakon logina
                 }
                 if (txtPassword.Text == pw) // usao je u if ako je sifra dobra
                 {
-                    int role = dr.GetInt32(3); // izvlaci id Role nakon logina 
-                    
+
                     //dupla konekcija ka bazi
                     _con1 = new MySqlConnection(ConnString);
                     _con1.Open();

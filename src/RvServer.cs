@@ -39,8 +39,8 @@ namespace RVServer
             foreach (string ip in ips)
             {
                 // Empty pieces, such as those from a trailing comma, are skipped. Each address is
-                // stored trimmed.
-                if (!string.IsNullOrEmpty(ip) && !IpAddresses.Contains(ip))
+                // stored trimmed, and compared trimmed.
+                if (!string.IsNullOrWhiteSpace(ip) && !IpAddresses.Contains(ip.Trim()))
                 {
                     IpAddresses.Add(ip.Trim());
                 }
@@ -198,6 +198,10 @@ namespace RVServer
                         conn++;
                     }
                 }
+                else
+                {
+                    conn++;
+                }
             }
 
             if (conn == 0)
@@ -214,12 +218,15 @@ namespace RVServer
             }
             
             // The interval must be above zero. AddControls only reaches InitialConnect, or opens
-            // the dialog, after checking this.
+            // the dialog, after checking this. Each handler is hooked once, however often the
+            // settings dialog brings this back.
             _connectionTimer.Interval = RecconectInterval;
+            _connectionTimer.Tick -= _connectionTimer_Tick;
             _connectionTimer.Tick += _connectionTimer_Tick;
             _connectionTimer.Start();
             // RtLogTimer gets its interval and handler here and starts with the connections.
             RtLogTimer.Interval = 1500;
+            RtLogTimer.Tick -= RtLogTimer_Tick;
             RtLogTimer.Tick += RtLogTimer_Tick;
             RtLogTimer.Start();
         }
@@ -416,9 +423,10 @@ namespace RVServer
                     foreach (string line in starEndLog.StringList)
                     {
                         string[] parts = line.Split(',');
-                        // This skips short lines, lines whose second field is "0", and the header
-                        // row, whose second field is "Pin".
-                        if (parts.Count() > 1 && parts[1] != "0" && parts[1] != "Pin")
+                        // This skips short lines (fewer than the seven fields up to the time),
+                        // lines whose second field is "0", and the header row, whose second field
+                        // is "Pin".
+                        if (parts.Count() > 6 && parts[1] != "0" && parts[1] != "Pin")
                         {
                             // int.Parse throws on a non-numeric seventh column, which ends the
                             // whole import in the catch below.
@@ -486,7 +494,7 @@ namespace RVServer
             file.Filter = "Excell files|*.csv";
 
 
-            if (file.ShowDialog() == DialogResult.OK)
+            if (file.ShowDialog() == DialogResult.OK && IpAddresses.Count > 0)
             {
                 var log = File.ReadAllLines(file.FileName);
                 // Each row becomes header=value pairs separated by tabs and ended with CRLF. For
@@ -510,9 +518,9 @@ namespace RVServer
                     }
                 }
 
+                // The result goes to the first configured reader as the "user" table.
+                int u = DeviceCommunicator.Instance.SetDataToDevice(IpAddresses[0], dataString, "user");
             }
-            // The result goes to the first configured reader as the "user" table.
-            int u = DeviceCommunicator.Instance.SetDataToDevice(IpAddresses[0], dataString, "user");
         }
 
         private void button2_Click(object sender, EventArgs e)
@@ -531,6 +539,10 @@ namespace RVServer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString(), "Error Stopping Service");
+            }
+            finally
+            {
+                service.Dispose();
             }
         }
 

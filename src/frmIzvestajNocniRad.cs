@@ -347,7 +347,9 @@ namespace RVServer
                 reader.Fill(shifts);
                 foreach (DataRow row in shifts.Rows)
                 {
-                    if ((vreme.TimeOfDay >= (TimeSpan)row["pocetak"] && vreme.TimeOfDay <= (TimeSpan)row["kraj"]))
+                    // A shift that ends before it starts runs past midnight: it holds what is at or
+                    // after its start, or at or before its end.
+                    if ((TimeSpan)row["pocetak"] <= (TimeSpan)row["kraj"] ? (vreme.TimeOfDay >= (TimeSpan)row["pocetak"] && vreme.TimeOfDay <= (TimeSpan)row["kraj"]) : (vreme.TimeOfDay >= (TimeSpan)row["pocetak"] || vreme.TimeOfDay <= (TimeSpan)row["kraj"]))
                     {
                         retVal=Convert.ToDouble(row["trajanje"]);
                     }

@@ -229,7 +229,8 @@ namespace RVServer
                 }
             }
             //celije sa podacima
-            float[] w = new float[brojKolona];
+            // Equal widths stand until a row gives the grid's own.
+            float[] w = Enumerable.Repeat(1f, brojKolona).ToArray();
             pdfTable.HeaderRows = 2;
             foreach (DataGridViewRow row in dgvIzvestajOdsustva.Rows)
             {
@@ -296,6 +297,8 @@ namespace RVServer
         {
             cbSektor.Enabled = !chkIndividualni.Checked;
             cbZaposleni.Enabled = chkIndividualni.Checked;
+            // The grid holds the other mode's columns, which the PDF export would misread.
+            dgvIzvestajOdsustva.DataSource = null;
             // In individual mode the absence types get an "S V I" entry, which makes
             // btnPrikazi_Click skip the type filter. Unchecking removes the last row, which relies
             // on each add being followed by exactly one remove.

@@ -111,7 +111,8 @@ namespace RVServer
                     table.AddCell(cell2);
                 }
             }
-            float[] widths = new float[7];
+            // Equal widths stand until a row gives the grid's own.
+            float[] widths = new float[] { 1f, 1f, 1f, 1f, 1f, 1f, 1f };
             // Both the title row and the column-header row repeat at the top of every PDF page.
             table.HeaderRows = 2;
             foreach (DataGridViewRow row in (IEnumerable) this.dgvKasnjenja.Rows)
@@ -450,8 +451,9 @@ namespace RVServer
                                         // Only entries strictly after start plus tolerance and
                                         // strictly before two hours later are listed. With start
                                         // 07:00 and tolerance 10, 07:10 itself is not late, 07:11
-                                        // to 09:09 is, and 09:10 or later is left out.
-                                        if ((result.TimeOfDay > time5.TimeOfDay) && (result.TimeOfDay < time6.TimeOfDay))
+                                        // to 09:09 is, and 09:10 or later is left out. Whole dates
+                                        // are compared, so a window past midnight stays whole.
+                                        if ((result > time5) && (result < time6))
                                         {
                                             strArray[0] = time5.Date.ToShortDateString();
                                             strArray[1] = row["prezime"].ToString();

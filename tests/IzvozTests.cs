@@ -20,7 +20,7 @@ namespace RVServer.Tests
                 lista.Columns.Add(kolona);
             }
             lista.Rows.Add("9001", "Petrović", "8", "", "8");
-            lista.Rows.Add("9002", "Jovanović", "", "2", "2");
+            lista.Rows.Add("9002", "Jovanović, \"Ana\"", "", "2", "2");
             string folder = Path.Combine(Path.GetTempPath(), "rvadmin-izvoz");
             Directory.CreateDirectory(folder);
             File.Delete(Path.Combine(folder, "Izvoz.DBF"));
@@ -38,7 +38,8 @@ namespace RVServer.Tests
                 string csv = Path.Combine(folder, "Izvoz.csv");
                 File.Delete(csv);
                 Assert.Equal(new[] { "Uspesan izvoz fajla." }, Poruke.Odgovori(() => Privatno.Klik(forma, "btnExportCSV_Click"), datoteka: csv));
-                Assert.Equal(new[] { "SUMA,Prezime", "8,Petrović", "2,Jovanović" }, File.ReadAllLines(csv));
+                // A field with a comma or a quote is quoted, with its quotes doubled.
+                Assert.Equal(new[] { "SUMA,Prezime", "8,Petrović", "2,\"Jovanović, \"\"Ana\"\"\"" }, File.ReadAllLines(csv));
                 Assert.Equal(new[] { "Uspesan izvoz fajla." }, Poruke.Odgovori(() => Privatno.Klik(forma, "btnExportDBF_Click"), datoteka: Path.Combine(folder, "Izvoz.DBF")));
             }
 
@@ -59,7 +60,7 @@ namespace RVServer.Tests
                 }
                 zapisi.Add(string.Join(" ", vrednosti));
             }
-            Assert.Equal(new[] { "8 Petrović", "2 Jovanović" }, zapisi);
+            Assert.Equal(new[] { "8 Petrović", "2 Jovanović, \"Ana\"" }, zapisi);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -20,6 +21,10 @@ namespace RVServer.Tests
     {
         static Baza()
         {
+            // The program's settings, the database account among them, are read from data\config.ini
+            // beside it; the runner's base folder has no trailing slash, so they are put where it looks.
+            Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "data");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "config.ini"), AppDomain.CurrentDomain.BaseDirectory + "data\\config.ini", true);
             new FrmLogIn().Dispose();
         }
 
@@ -31,7 +36,7 @@ namespace RVServer.Tests
             Izvrsi("delete from zaposleni where id between 9000 and 9999");
             Izvrsi("delete from sektori where id in (901, 902)");
             Izvrsi("delete from rvsektori where sektorid in (901, 902)");
-            Izvrsi("delete from radnovreme where id = 901");
+            Izvrsi("delete from radnovreme where id in (901, 902)");
             Izvrsi("delete from tipoviodsustva where id = 901");
             Izvrsi("delete from `USER` where id = 901");
             Izvrsi("delete from roles where id = 901");

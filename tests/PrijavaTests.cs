@@ -31,6 +31,7 @@ namespace RVServer.Tests
             Assert.True(FrmLogIn.izvestaji);
             Assert.True(FrmLogIn.exportdata);
             Assert.False(FrmLogIn.importdata);
+            Assert.Equal(Baza.Upit("select vrednost from parametri where id = 4").Rows[0][0], FrmLogIn.Osvezavanje);
             var meni = Application.OpenForms.OfType<HomeScreen>().Single();
             Assert.Equal(new[] { false, true, true, true }, meni.Controls.OfType<Button>().Select(b => b.Enabled));
             meni.Close();

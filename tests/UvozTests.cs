@@ -93,12 +93,14 @@ namespace RVServer.Tests
                 Dogadjaj(9002, 0, new DateTime(2024, 5, 6, 22, 0, 0)),
                 Dogadjaj(9002, 1, new DateTime(2024, 5, 7, 6, 5, 0)));
             var misc = new Misc { StringList = (System.Collections.Generic.List<string>)Privatno.Pozovi(server, "getLog") };
+            // A short line is skipped, and the range it would have stopped is still imported.
+            misc.StringList.Insert(1, "9,9001");
             misc.DateTimes.Add(new DateTime(2024, 5, 6));
             misc.DateTimes.Add(new DateTime(2024, 5, 7, 23, 59, 59));
             for (int uvoz = 0; uvoz < 2; uvoz++)
             {
                 var poruke = Poruke.Odgovori(() => Privatno.Pozovi(server, "proccessData", misc));
-                Assert.StartsWith("Uspesan uvoz podataka iz uredjaja! Uvezeno 8", Assert.Single(poruke));
+                Assert.StartsWith("Uspesan uvoz podataka iz uredjaja! Uvezeno 9", Assert.Single(poruke));
                 Assert.Equal(new[] { "2024-05-06 2024-05-06 07:00:00 2024-05-06 15:00:00 8.0000 RD" }, Dani(9001));
                 Assert.Equal(new[] { "2024-05-06 2024-05-06 22:00:00 2024-05-07 06:05:00 8.0833 RD" }, Dani(9002));
                 Assert.Equal(5, Baza.Upit("select * from log where datum between '2024-05-06' and '2024-05-09'").Rows.Count);
@@ -114,6 +116,20 @@ namespace RVServer.Tests
                 Privatno.Klik(meni, "btnUvozPodataka_Click");
             }
             Assert.Same(server, Application.OpenForms.OfType<RvServer>().Single());
+            // The settings dialog, opened and closed twice, leaves each timer one handler.
+            for (int i = 0; i < 2; i++)
+            {
+                Privatno.Klik(server, "btnIpAddress_Click");
+                Application.OpenForms.OfType<ConnParams>().Single().Close();
+            }
+            Assert.Single(Privatno.Polje<EventHandler>(RvServer.RtLogTimer, "Tick").GetInvocationList());
+            Assert.Single(Privatno.Polje<EventHandler>(Privatno.Polje<Timer>(server, "_connectionTimer"), "Tick").GetInvocationList());
+            // Events of a card that matches no employee write nothing and keep no connection open.
+            int Veze() => Convert.ToInt32(Baza.Upit("show status like 'Threads_connected'").Rows[0][1]);
+            int veze = Veze();
+            Upisi("127.0.0.1", "rtlog", Enumerable.Range(0, 5).Select(i => Dogadjaj(9999, 0, new DateTime(2024, 5, 8, 7, i, 0))).ToArray());
+            Privatno.Klik(server, "RtLogTimer_Tick");
+            Assert.InRange(Veze(), veze - 1, veze + 1);
             Upisi("127.0.0.2", "rtlog", Dogadjaj(9003, 0, new DateTime(2024, 5, 8, 7, 2, 0)));
             Privatno.Klik(server, "RtLogTimer_Tick");
             Assert.Equal(new[] { "2024-05-08 2024-05-08 07:00:00" }, Dani(9003));
@@ -187,6 +203,17 @@ namespace RVServer.Tests
             File.WriteAllLines(csv, new[] { "Card,Pin,Name", "102,2,Ana", "103,3,Ivan" });
             Poruke.Odgovori(() => Privatno.Klik(server, "btnOpen_Click"), datoteka: csv);
             Assert.Equal(new[] { "Pin,Name,Card", "1,Marko,101", "2,Ana,102", "3,Ivan,103" }, File.ReadAllLines(Path.Combine(Citaci, "127.0.0.1", "user.csv")));
+            // With no reader configured the file goes nowhere.
+            var citaci = RvServer.IpAddresses.ToList();
+            RvServer.IpAddresses.Clear();
+            try
+            {
+                Poruke.Odgovori(() => Privatno.Klik(server, "btnOpen_Click"), datoteka: csv);
+            }
+            finally
+            {
+                RvServer.IpAddresses.AddRange(citaci);
+            }
         }
     }
 
