@@ -347,9 +347,10 @@ namespace RVServer
                 reader.Fill(shifts);
                 foreach (DataRow row in shifts.Rows)
                 {
+                    TimeSpan pocetak = (TimeSpan)row["pocetak"], kraj = (TimeSpan)row["kraj"];
                     // A shift that ends before it starts runs past midnight: it holds what is at or
                     // after its start, or at or before its end.
-                    if ((TimeSpan)row["pocetak"] <= (TimeSpan)row["kraj"] ? (vreme.TimeOfDay >= (TimeSpan)row["pocetak"] && vreme.TimeOfDay <= (TimeSpan)row["kraj"]) : (vreme.TimeOfDay >= (TimeSpan)row["pocetak"] || vreme.TimeOfDay <= (TimeSpan)row["kraj"]))
+                    if (pocetak <= kraj ? (vreme.TimeOfDay >= pocetak && vreme.TimeOfDay <= kraj) : (vreme.TimeOfDay >= pocetak || vreme.TimeOfDay <= kraj))
                     {
                         retVal=Convert.ToDouble(row["trajanje"]);
                     }
