@@ -5,7 +5,6 @@ namespace RVServer
     using iTextSharp.text.pdf;
     using MySql.Data.MySqlClient;
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Data;
@@ -42,10 +41,10 @@ namespace RVServer
 
         private void btnExcel_Click(object sender, EventArgs e)
         {
-            SaveFileDialog dialog1 = new SaveFileDialog();
-            dialog1.Filter = "Excel files (*.xlsx)|*.xlsx";
-            dialog1.FileName = "Izveštaj kašnjenja " + (this.chkZaposleni.Checked ? this.cbZaposleni.Text : this.cbSektor.Text);
-            if (dialog1.ShowDialog() == DialogResult.OK)
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = "Excel files (*.xlsx)|*.xlsx";
+            saveFileDialog.FileName = "Izveštaj kašnjenja " + (this.chkZaposleni.Checked ? this.cbZaposleni.Text : this.cbSektor.Text);
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 XLWorkbook workbook = new XLWorkbook();
                 string nazivLista = "Izveštaj kašnjenja " + (this.chkZaposleni.Checked ? this.cbZaposleni.Text : this.cbSektor.Text);
@@ -58,27 +57,27 @@ namespace RVServer
                 IXLWorksheet worksheet = null;
                 if (workbook.TryGetWorksheet(nazivLista, out worksheet))
                 {
-                    int cint = 1;
-                    while (cint <= this.dgvKasnjenja.ColumnCount)
+                    int col = 1;
+                    while (col <= this.dgvKasnjenja.ColumnCount)
                     {
-                        int rint = 1;
+                        int row = 1;
                         // Row 1 holds the column headers, so data rows run from 2 to RowCount + 1.
-                        while (rint <= (this.dgvKasnjenja.RowCount + 1))
+                        while (row <= (this.dgvKasnjenja.RowCount + 1))
                         {
-                            int num3;
+                            int n;
                             // Values are written as text. Cells that parse as whole numbers are
                             // turned into numbers shown without decimals.
-                            if (int.TryParse(worksheet.Cell(rint, cint).Value.ToString(), out num3))
+                            if (int.TryParse(worksheet.Cell(row, col).Value.ToString(), out n))
                             {
-                                worksheet.Cell(rint, cint).Style.NumberFormat.Format = "0";
-                                worksheet.Cell(rint, cint).DataType = XLDataType.Number;
+                                worksheet.Cell(row, col).Style.NumberFormat.Format = "0";
+                                worksheet.Cell(row, col).DataType = XLDataType.Number;
                             }
-                            rint++;
+                            row++;
                         }
-                        cint++;
+                        col++;
                     }
                 }
-                workbook.SaveAs(dialog1.FileName);
+                workbook.SaveAs(saveFileDialog.FileName);
                 MessageBox.Show("Uspesan izvoz fajla.", "RV Admin", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
@@ -88,72 +87,70 @@ namespace RVServer
             PdfPTable table = new PdfPTable(7);
             table.DefaultCell.Padding = 3f;
             table.WidthPercentage = 99f;
-            table.HorizontalAlignment = 5;
+            table.HorizontalAlignment = Element.ALIGN_MIDDLE;
             table.DefaultCell.BorderWidth = 1f;
             // The title's Cp1250 encoding covers Central European Latin letters.
-            PdfPCell cell = new PdfPCell(new Phrase("IZVEŠTAJ KAŠNJENJA ZA PERIOD " + this.dtpOd.Value.Date.ToShortDateString() + " do " + this.dtpDo.Value.Date.ToShortDateString() + " ZA SEKTOR: " + this.cbSektor.Text + "\n", FontFactory.GetFont("Arial", "Cp1250", true, 16f, 2)));
-            cell.Colspan = 7;
-            cell.Border = 0;
-            cell.HorizontalAlignment = 1;
-            table.AddCell(cell);
+            PdfPCell naslovTabele = new PdfPCell(new Phrase("IZVEŠTAJ KAŠNJENJA ZA PERIOD " + this.dtpOd.Value.Date.ToShortDateString() + " do " + this.dtpDo.Value.Date.ToShortDateString() + " ZA SEKTOR: " + this.cbSektor.Text + "\n", FontFactory.GetFont("Arial", "Cp1250", true, 16f, iTextSharp.text.Font.ITALIC)));
+            naslovTabele.Colspan = 7;
+            naslovTabele.Border = 0;
+            naslovTabele.HorizontalAlignment = Element.ALIGN_CENTER;
+            table.AddCell(naslovTabele);
             // ARIALUNI.TTF must be in the Windows fonts folder, or CreateFont throws. Identity-H
             // lets it render characters such as š and č.
             string path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Fonts), "ARIALUNI.TTF");
-            BaseFont bf = BaseFont.CreateFont(path, "Identity-H", false);
-            iTextSharp.text.Font times = new iTextSharp.text.Font(bf, 10f, 0);
+            BaseFont bf = BaseFont.CreateFont(path, BaseFont.IDENTITY_H, false);
+            iTextSharp.text.Font font = new iTextSharp.text.Font(bf, 10f, iTextSharp.text.Font.NORMAL);
             foreach (DataGridViewColumn column in this.dgvKasnjenja.Columns)
             {
                 if (column.Visible)
                 {
-                    PdfPCell cell2 = new PdfPCell(new Phrase(column.HeaderText, times));
-                    cell2.BackgroundColor = new BaseColor(240, 240, 240);
-                    cell2.VerticalAlignment = 5;
-                    table.AddCell(cell2);
+                    PdfPCell cell = new PdfPCell(new Phrase(column.HeaderText, font));
+                    cell.BackgroundColor = new BaseColor(240, 240, 240);
+                    cell.VerticalAlignment = Element.ALIGN_MIDDLE;
+                    table.AddCell(cell);
                 }
             }
             // Equal widths stand until a row gives the grid's own.
             float[] widths = new float[] { 1f, 1f, 1f, 1f, 1f, 1f, 1f };
             // Both the title row and the column-header row repeat at the top of every PDF page.
             table.HeaderRows = 2;
-            foreach (DataGridViewRow row in (IEnumerable) this.dgvKasnjenja.Rows)
+            foreach (DataGridViewRow row in this.dgvKasnjenja.Rows)
             {
-                int num = 0;
-                foreach (DataGridViewCell cell3 in row.Cells)
+                int i = 0;
+                foreach (DataGridViewCell cell in row.Cells)
                 {
-                    if (cell3.OwningColumn.Visible)
+                    if (cell.OwningColumn.Visible)
                     {
-                        PdfPCell cell4 = new PdfPCell(new Phrase(cell3.Value.ToString(), times));
+                        PdfPCell c = new PdfPCell(new Phrase(cell.Value.ToString(), font));
                         // Each width is taken from the on-screen column width, so the PDF keeps
                         // the grid's proportions. Every row overwrites the same seven slots.
-                        widths[num] = cell3.Size.Width;
-                        num++;
-                        cell4.VerticalAlignment = 1;
-                        table.AddCell(cell4);
+                        widths[i] = cell.Size.Width;
+                        i++;
+                        c.VerticalAlignment = Element.ALIGN_CENTER;
+                        table.AddCell(c);
                     }
                 }
             }
             // SetWidths needs exactly seven entries, one for each of the seven PdfPTable columns.
             // The grid must therefore show seven visible columns, as built in ObradaKasnjenja.
             table.SetWidths(widths);
-            SaveFileDialog dialog1 = new SaveFileDialog();
-            dialog1.Filter = "PDF|*.pdf";
-            SaveFileDialog dialog2 = dialog1;
-            string[] textArray1 = new string[] { "IZVEŠTAJ KAŠNJENJA ZA PERIOD ", this.dtpOd.Value.Date.ToShortDateString(), " do ", this.dtpDo.Value.Date.ToShortDateString(), "ZA SEKTOR - ", this.cbSektor.Text };
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = "PDF|*.pdf";
             // ToShortDateString follows the current culture and may contain '/', which is not
             // allowed in a file name.
-            dialog2.FileName = string.Concat(textArray1).Replace('/', '.');
-            if (dialog1.ShowDialog() == DialogResult.OK)
+            saveFileDialog.FileName = string.Concat("IZVEŠTAJ KAŠNJENJA ZA PERIOD ", this.dtpOd.Value.Date.ToShortDateString(), " do ", this.dtpDo.Value.Date.ToShortDateString(), "ZA SEKTOR - ", this.cbSektor.Text).Replace('/', '.');
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                using (FileStream stream = new FileStream(dialog1.FileName, FileMode.Create))
+                using (FileStream stream = new FileStream(saveFileDialog.FileName, FileMode.Create))
                 {
                     iTextSharp.text.Document document = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 10f, 10f, 15f, 10f);
                     PdfWriter.GetInstance(document, stream);
                     document.Open();
                     // The letterhead (logo, company name, address, phone, fax) comes from FrmLogIn
                     // and is placed before the table, followed by two blank lines.
-                    iTextSharp.text.Image instance = iTextSharp.text.Image.GetInstance(FrmLogIn.Logo);
-                    instance.Alignment = 6;
-                    document.Add(instance);
+                    iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(FrmLogIn.Logo);
+                    image.Alignment = Element.ALIGN_BOTTOM;
+                    document.Add(image);
                     document.Add(new iTextSharp.text.Paragraph(FrmLogIn.NazivFirme));
                     document.Add(new iTextSharp.text.Paragraph(FrmLogIn.Adresa));
                     document.Add(new iTextSharp.text.Paragraph(FrmLogIn.Telefon));
@@ -203,27 +200,27 @@ namespace RVServer
             this.con = new MySqlConnection(FrmLogIn.ConnString);
             this.con.Open();
             MySqlCommand selectCommand = new MySqlCommand("SELECT id,naziv FROM sektori where kategorija='sektor'", this.con);
-            DataTable dataTable = new DataTable();
-            new MySqlDataAdapter(selectCommand).Fill(dataTable);
+            DataTable sektori = new DataTable();
+            new MySqlDataAdapter(selectCommand).Fill(sektori);
             // Adds the all-sectors choice. The id 999 must not be used by a real sector, or the
             // Add into NaziviSektora below throws on the duplicate key.
-            dataTable.Rows.Add(new object[] { "999", "S V I" });
+            sektori.Rows.Add(new object[] { "999", "S V I" });
             this.con.Close();
             this.cbSektor.Items.Clear();
-            this.cbSektor.DataSource = dataTable.DefaultView;
+            this.cbSektor.DataSource = sektori.DefaultView;
             this.cbSektor.DisplayMember = "naziv";
             this.cbSektor.ValueMember = "id";
             this.cbSektor.SelectedValue = 999;
-            foreach (DataRow row in dataTable.Rows)
+            foreach (DataRow row in sektori.Rows)
             {
                 this.NaziviSektora.Add((int) row["id"], row["naziv"].ToString());
             }
             // The connection is already closed here. The adapter opens it for Fill and closes it
             // again.
             selectCommand = new MySqlCommand("SELECT id,CONCAT_WS(' ',prezime, ime) as punoime FROM zaposleni where aktivan=1 order by prezime", this.con);
-            DataTable table2 = new DataTable();
-            new MySqlDataAdapter(selectCommand).Fill(table2);
-            this.cbZaposleni.DataSource = table2;
+            DataTable zaposleni = new DataTable();
+            new MySqlDataAdapter(selectCommand).Fill(zaposleni);
+            this.cbZaposleni.DataSource = zaposleni;
             this.cbZaposleni.ValueMember = "id";
             this.cbZaposleni.DisplayMember = "punoime";
             // Turning the box on fires chkSektor_CheckedChanged, which enables the sector list and
@@ -238,7 +235,7 @@ namespace RVServer
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(frmKasnjenja));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmKasnjenja));
             this.cbSektor = new ComboBox();
             this.dtpOd = new DateTimePicker();
             this.dtpDo = new DateTimePicker();
@@ -254,37 +251,37 @@ namespace RVServer
             ((ISupportInitialize)this.dgvKasnjenja).BeginInit();
             base.SuspendLayout();
             this.cbSektor.FormattingEnabled = true;
-            this.cbSektor.Location = new Point(0x5b, 0x3b);
+            this.cbSektor.Location = new Point(91, 59);
             this.cbSektor.Name = "cbSektor";
-            this.cbSektor.Size = new Size(0x79, 0x15);
+            this.cbSektor.Size = new Size(121, 21);
             this.cbSektor.TabIndex = 3;
-            this.dtpOd.Location = new Point(12, 0x20);
+            this.dtpOd.Location = new Point(12, 32);
             this.dtpOd.Name = "dtpOd";
-            this.dtpOd.Size = new Size(0x84, 20);
+            this.dtpOd.Size = new Size(132, 20);
             this.dtpOd.TabIndex = 4;
-            this.dtpDo.Location = new Point(0xaf, 0x21);
+            this.dtpDo.Location = new Point(175, 33);
             this.dtpDo.Name = "dtpDo";
-            this.dtpDo.Size = new Size(0x84, 20);
+            this.dtpDo.Size = new Size(132, 20);
             this.dtpDo.TabIndex = 4;
             this.chkSektor.AutoSize = true;
             this.chkSektor.ForeColor = SystemColors.ControlLightLight;
-            this.chkSektor.Location = new Point(12, 0x3d);
+            this.chkSektor.Location = new Point(12, 61);
             this.chkSektor.Name = "chkSektor";
-            this.chkSektor.Size = new Size(0x3b, 0x11);
+            this.chkSektor.Size = new Size(59, 17);
             this.chkSektor.TabIndex = 5;
             this.chkSektor.Text = "Sektori";
             this.chkSektor.UseVisualStyleBackColor = true;
             this.chkSektor.CheckedChanged += new EventHandler(this.chkSektor_CheckedChanged);
             this.cbZaposleni.FormattingEnabled = true;
-            this.cbZaposleni.Location = new Point(0x5b, 0x56);
+            this.cbZaposleni.Location = new Point(91, 86);
             this.cbZaposleni.Name = "cbZaposleni";
-            this.cbZaposleni.Size = new Size(0x79, 0x15);
+            this.cbZaposleni.Size = new Size(121, 21);
             this.cbZaposleni.TabIndex = 6;
             this.chkZaposleni.AutoSize = true;
             this.chkZaposleni.ForeColor = SystemColors.ControlLightLight;
-            this.chkZaposleni.Location = new Point(12, 0x58);
+            this.chkZaposleni.Location = new Point(12, 88);
             this.chkZaposleni.Name = "chkZaposleni";
-            this.chkZaposleni.Size = new Size(0x48, 0x11);
+            this.chkZaposleni.Size = new Size(72, 17);
             this.chkZaposleni.TabIndex = 5;
             this.chkZaposleni.Text = "Zaposleni";
             this.chkZaposleni.UseVisualStyleBackColor = true;
@@ -296,32 +293,32 @@ namespace RVServer
             this.dgvKasnjenja.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvKasnjenja.Dock = DockStyle.Bottom;
             this.dgvKasnjenja.EnableHeadersVisualStyles = false;
-            this.dgvKasnjenja.Location = new Point(0, 0x71);
+            this.dgvKasnjenja.Location = new Point(0, 113);
             this.dgvKasnjenja.Name = "dgvKasnjenja";
-            this.dgvKasnjenja.Size = new Size(600, 0x131);
+            this.dgvKasnjenja.Size = new Size(600, 305);
             this.dgvKasnjenja.TabIndex = 7;
             this.btnPrikazi.Image = Properties.Resources.pretraga;
-            this.btnPrikazi.Location = new Point(0x139, 12);
+            this.btnPrikazi.Location = new Point(313, 12);
             this.btnPrikazi.Name = "btnPrikazi";
-            this.btnPrikazi.Size = new Size(0x57, 40);
+            this.btnPrikazi.Size = new Size(87, 40);
             this.btnPrikazi.TabIndex = 8;
             this.btnPrikazi.Text = "Prikazi";
             this.btnPrikazi.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.btnPrikazi.UseVisualStyleBackColor = true;
             this.btnPrikazi.Click += new EventHandler(this.btnPrikazi_Click);
             this.btnExportPDF.Image = Properties.Resources.export;
-            this.btnExportPDF.Location = new Point(0x139, 0x3f);
+            this.btnExportPDF.Location = new Point(313, 63);
             this.btnExportPDF.Name = "btnExportPDF";
-            this.btnExportPDF.Size = new Size(0x57, 0x2a);
+            this.btnExportPDF.Size = new Size(87, 42);
             this.btnExportPDF.TabIndex = 9;
             this.btnExportPDF.Text = "Export PDF";
             this.btnExportPDF.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.btnExportPDF.UseVisualStyleBackColor = true;
             this.btnExportPDF.Click += new EventHandler(this.btnExportPDF_Click);
             this.btnExcel.Image = Properties.Resources.export_excel;
-            this.btnExcel.Location = new Point(0x196, 0x3f);
+            this.btnExcel.Location = new Point(406, 63);
             this.btnExcel.Name = "btnExcel";
-            this.btnExcel.Size = new Size(0x57, 0x2a);
+            this.btnExcel.Size = new Size(87, 42);
             this.btnExcel.TabIndex = 10;
             this.btnExcel.Text = "Export Excel";
             this.btnExcel.TextImageRelation = TextImageRelation.ImageBeforeText;
@@ -329,21 +326,21 @@ namespace RVServer
             this.btnExcel.Click += new EventHandler(this.btnExcel_Click);
             this.label1.AutoSize = true;
             this.label1.ForeColor = SystemColors.ControlLightLight;
-            this.label1.Location = new Point(12, 0x10);
+            this.label1.Location = new Point(12, 16);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x3e, 13);
+            this.label1.Size = new Size(62, 13);
             this.label1.TabIndex = 11;
             this.label1.Text = "Od datuma:";
             this.label2.AutoSize = true;
             this.label2.ForeColor = SystemColors.ControlLightLight;
-            this.label2.Location = new Point(0xac, 0x10);
+            this.label2.Location = new Point(172, 16);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x3e, 13);
+            this.label2.Size = new Size(62, 13);
             this.label2.TabIndex = 11;
             this.label2.Text = "Do datuma:";
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(600, 0x1a2);
+            base.ClientSize = new Size(600, 418);
             base.Controls.Add(this.label2);
             base.Controls.Add(this.label1);
             base.Controls.Add(this.btnExcel);
@@ -356,7 +353,7 @@ namespace RVServer
             base.Controls.Add(this.dtpDo);
             base.Controls.Add(this.dtpOd);
             base.Controls.Add(this.cbSektor);
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
+            base.Icon = (Icon) resources.GetObject("$this.Icon");
             base.Name = "frmKasnjenja";
             this.Text = "Izveštaj kašnjenja";
             base.Load += new EventHandler(this.frmKasnjenja_Load);
@@ -397,9 +394,9 @@ namespace RVServer
                 // Both parameters are always bound, and each query uses at most one of them.
                 command.Parameters.AddWithValue("@sektor", this.cbSektor.SelectedValue);
                 command.Parameters.AddWithValue("@zaposleni", this.cbZaposleni.SelectedValue);
-                DataTable dataTable = new DataTable();
+                DataTable radnici = new DataTable();
                 command.ExecuteNonQuery();
-                new MySqlDataAdapter(command).Fill(dataTable);
+                new MySqlDataAdapter(command).Fill(radnici);
                 // The same table object is cleared in place because the Excel export reads
                 // this.kasnjenja. All columns are untyped strings.
                 this.kasnjenja.Clear();
@@ -411,64 +408,64 @@ namespace RVServer
                 this.kasnjenja.Columns.Add("Početak smene");
                 this.kasnjenja.Columns.Add("Vreme ulaska");
                 this.kasnjenja.Columns.Add("Kašnjenje");
-                DateTime time = Convert.ToDateTime(this.dtpDo.Value.Date.ToString("yyyy-MM-dd"));
+                DateTime poslednjiDan = Convert.ToDateTime(this.dtpDo.Value.Date.ToString("yyyy-MM-dd"));
                 // Going through a "yyyy-MM-dd" string drops the pickers' time of day. If the start
                 // date is after the end date, the loop does not run.
-                for (DateTime time2 = Convert.ToDateTime(this.dtpOd.Value.Date.ToString("yyyy-MM-dd")); time2 <= time; time2 = time2.AddDays(1.0))
+                for (DateTime dan = Convert.ToDateTime(this.dtpOd.Value.Date.ToString("yyyy-MM-dd")); dan <= poslednjiDan; dan = dan.AddDays(1.0))
                 {
-                    foreach (DataRow row in dataTable.Rows)
+                    foreach (DataRow row in radnici.Rows)
                     {
                         // Limit 1 with order by id keeps only the earliest stored 'RD' record for
                         // the day. A day with no such record produces nothing.
                         this.komanda = "select datum,korigovanovu from obradjeni_dani where  datum = @datum and zaposleniid = @zaposleni and tipdana='RD' order by id asc limit 1";
                         command = new MySqlCommand(this.komanda, this.con);
-                        command.Parameters.AddWithValue("@datum", time2.ToString("yyyy-MM-dd"));
+                        command.Parameters.AddWithValue("@datum", dan.ToString("yyyy-MM-dd"));
                         command.Parameters.AddWithValue("@zaposleni", row["id"]);
-                        DataTable table2 = new DataTable();
-                        new MySqlDataAdapter(command).Fill(table2);
-                        if (table2.Rows.Count > 0)
+                        DataTable zapisi = new DataTable();
+                        new MySqlDataAdapter(command).Fill(zapisi);
+                        if (zapisi.Rows.Count > 0)
                         {
                             command = new MySqlCommand("select pocetak, pauzaP,pocetaksub,pauzapsub,pocetakned,pauzapned from radnovreme,rvsektori where rvsektori.sektorid = @sektor and rvsektori.rvid = radnovreme.id ", this.con);
                             command.Parameters.AddWithValue("@sektor", row["sektorid"]);
-                            DataTable table3 = new DataTable();
-                            new MySqlDataAdapter(command).Fill(table3);
-                            foreach (DataRow row2 in table2.Rows)
+                            DataTable smene = new DataTable();
+                            new MySqlDataAdapter(command).Fill(smene);
+                            foreach (DataRow zapis in zapisi.Rows)
                             {
-                                string[] strArray = new string[7];
-                                DateTime result = new DateTime();
+                                string[] noviRed = new string[7];
+                                DateTime vremeUlaska;
                                 // A record whose korigovanovu does not parse as a date-time, for
                                 // example an empty one, is skipped.
-                                if (DateTime.TryParse(row2["korigovanovu"].ToString(), out result))
+                                if (DateTime.TryParse(zapis["korigovanovu"].ToString(), out vremeUlaska))
                                 {
-                                    foreach (DataRow row3 in table3.Rows)
+                                    foreach (DataRow smena in smene.Rows)
                                     {
-                                        DateTime time4 = Convert.ToDateTime(row2["datum"].ToString());
+                                        DateTime datum = Convert.ToDateTime(zapis["datum"].ToString());
                                         // Saturday and Sunday have their own shift start columns,
                                         // and every other day uses pocetak.
-                                        TimeSpan ts = (time4.DayOfWeek == DayOfWeek.Saturday) ? ((TimeSpan) row3["pocetaksub"]) : ((time4.DayOfWeek == DayOfWeek.Sunday) ? ((TimeSpan) row3["pocetakned"]) : ((TimeSpan) row3["pocetak"]));
-                                        DateTime time5 = new DateTime(time4.Year, time4.Month, time4.Day, ts.Hours, ts.Minutes, ts.Seconds).AddMinutes(FrmLogIn.tolerancijaKas);
-                                        DateTime time6 = time5.AddHours(2.0);
+                                        TimeSpan ts = (datum.DayOfWeek == DayOfWeek.Saturday) ? ((TimeSpan) smena["pocetaksub"]) : ((datum.DayOfWeek == DayOfWeek.Sunday) ? ((TimeSpan) smena["pocetakned"]) : ((TimeSpan) smena["pocetak"]));
+                                        DateTime pocetakKasnjenja = new DateTime(datum.Year, datum.Month, datum.Day, ts.Hours, ts.Minutes, ts.Seconds).AddMinutes(FrmLogIn.tolerancijaKas);
+                                        DateTime krajKasnjenja = pocetakKasnjenja.AddHours(2.0);
                                         // Only entries strictly after start plus tolerance and
                                         // strictly before two hours later are listed. With start
                                         // 07:00 and tolerance 10, 07:10 itself is not late, 07:11
                                         // to 09:09 is, and 09:10 or later is left out. Whole dates
                                         // are compared, so a window past midnight stays whole.
-                                        if ((result > time5) && (result < time6))
+                                        if ((vremeUlaska > pocetakKasnjenja) && (vremeUlaska < krajKasnjenja))
                                         {
-                                            strArray[0] = time5.Date.ToShortDateString();
-                                            strArray[1] = row["prezime"].ToString();
-                                            strArray[2] = row["ime"].ToString();
+                                            noviRed[0] = pocetakKasnjenja.Date.ToShortDateString();
+                                            noviRed[1] = row["prezime"].ToString();
+                                            noviRed[2] = row["ime"].ToString();
                                             // Only sectors with kategorija 'sektor' were loaded
                                             // into NaziviSektora. An employee in any other sector
                                             // throws here, and that exception is caught below.
-                                            strArray[3] = this.NaziviSektora[(int) row["sektorid"]];
-                                            strArray[4] = ts.ToString();
-                                            strArray[5] = result.TimeOfDay.ToString();
+                                            noviRed[3] = this.NaziviSektora[(int) row["sektorid"]];
+                                            noviRed[4] = ts.ToString();
+                                            noviRed[5] = vremeUlaska.TimeOfDay.ToString();
                                             // Lateness is measured from the shift start, not from
                                             // start plus tolerance. With start 07:00, tolerance 10
                                             // and entry 07:25, the row shows a delay of 00:25:00.
-                                            strArray[6] = (result.TimeOfDay - ts).ToString();
-                                            this.kasnjenja.Rows.Add((object[]) strArray);
+                                            noviRed[6] = (vremeUlaska.TimeOfDay - ts).ToString();
+                                            this.kasnjenja.Rows.Add(noviRed);
                                         }
                                     }
                                 }
