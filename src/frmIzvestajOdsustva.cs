@@ -126,13 +126,12 @@ namespace RVServer
             evidencija.Columns.Add("Sektor");
             for (int i = 1; i < 13; i++)
             {
-                Months it = (Months)i;
-                evidencija.Columns.Add($"{it}");
+                evidencija.Columns.Add(((Months)i).ToString());
             }
             evidencija.Columns.Add("Ukupno");
             foreach (DataRow row in zapos.Rows)
             {
-                cmd = new MySqlCommand($"select * from odsustva where zaposleniid =@id and tipodsustva=@tip and year(do) =" + nudGodina.Value, con);
+                cmd = new MySqlCommand("select * from odsustva where zaposleniid =@id and tipodsustva=@tip and year(do) =" + nudGodina.Value, con);
                 cmd.Parameters.AddWithValue("@id", row["id"]);
                 cmd.Parameters.AddWithValue("@tip", cbTipoviOdsustva.SelectedValue);
                 ad = new MySqlDataAdapter(cmd);
@@ -206,10 +205,10 @@ namespace RVServer
                 naslov = "IZVEŠTAJ ODSUSTVA ZA SEKTOR " + cbSektor.Text + " U GODINI " + nudGodina.Value + " TIP ODSUSTVA  " + cbTipoviOdsustva.Text;
             // The title cell spans every column. Together with the column-header row it makes up
             // the two HeaderRows repeated on each page.
-            var naslovTabele = new PdfPCell(new Phrase(naslov, FontFactory.GetFont("Arial", "Cp1250", true, 12, 1)));
+            var naslovTabele = new PdfPCell(new Phrase(naslov, FontFactory.GetFont("Arial", "Cp1250", true, 12, iTextSharp.text.Font.BOLD)));
             naslovTabele.Colspan = brojKolona;
             naslovTabele.Border = 0;
-            naslovTabele.HorizontalAlignment = 1;
+            naslovTabele.HorizontalAlignment = Element.ALIGN_CENTER;
             pdfTable.AddCell(naslovTabele);
 
             // ARIALUNI.TTF is loaded with IDENTITY_H so that letters such as š and č print in the
@@ -224,7 +223,7 @@ namespace RVServer
                 {
                     PdfPCell cell = new PdfPCell(new Phrase(column.HeaderText, font));
                     cell.BackgroundColor = new BaseColor(240, 240, 240);
-                    cell.HorizontalAlignment = 1;
+                    cell.HorizontalAlignment = Element.ALIGN_CENTER;
                     pdfTable.AddCell(cell);
                 }
             }
@@ -255,7 +254,7 @@ namespace RVServer
                         // For example, widths 80, 80 and 160 give the third column half the table.
                         w[i] = cell.Size.Width;
                         i++;
-                        c.HorizontalAlignment = 1;
+                        c.HorizontalAlignment = Element.ALIGN_CENTER;
                         pdfTable.AddCell(c);
                     }
                 }
@@ -271,9 +270,8 @@ namespace RVServer
                     // The 16-column sector report is printed on a landscape page, and the
                     // individual report on portrait A4.
                     Document pdfDoc = new Document((chkIndividualni.Checked)?PageSize.A4:PageSize.A4.Rotate(), 10f, 10f, 15f, 10f);
-                    PdfWriter writer = PdfWriter.GetInstance(pdfDoc, stream);
+                    PdfWriter.GetInstance(pdfDoc, stream);
                     pdfDoc.Open();
-                    Paragraph p = new Paragraph("          ");
                     iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(FrmLogIn.Logo);
                     image.Alignment = Element.ALIGN_BOTTOM;
                     pdfDoc.Add(image);
@@ -322,9 +320,9 @@ namespace RVServer
                     nazivLista = nazivLista.Substring(0, 31);
                 }
                 wb.Worksheets.Add(evidencija, nazivLista);
-                ClosedXML.Excel.IXLWorksheet istor;
+                ClosedXML.Excel.IXLWorksheet worksheet;
                 // The sheet name passed here must match the one used in Worksheets.Add exactly.
-                if (wb.TryGetWorksheet(nazivLista, out istor))
+                if (wb.TryGetWorksheet(nazivLista, out worksheet))
                 {
                     // The DataTable columns were added without a type, so they hold strings and
                     // ClosedXML writes them as text. Cells that parse as integers are switched to
@@ -334,10 +332,10 @@ namespace RVServer
                     {
                         for (int j = 1; j <= dgvIzvestajOdsustva.RowCount + 1; j++)
                         {
-                            if (int.TryParse(istor.Cell(j, i).Value.ToString(), out int r))
+                            if (int.TryParse(worksheet.Cell(j, i).Value.ToString(), out int r))
                             {
-                                istor.Cell(j, i).Style.NumberFormat.Format = "0";
-                                istor.Cell(j, i).DataType = ClosedXML.Excel.XLDataType.Number;
+                                worksheet.Cell(j, i).Style.NumberFormat.Format = "0";
+                                worksheet.Cell(j, i).DataType = ClosedXML.Excel.XLDataType.Number;
                             }
                         }
                     }
