@@ -57,8 +57,8 @@ namespace RVServer
                 selectCommand.Parameters.AddWithValue("@godina", year);
                 DataTable praznici = new DataTable();
                 selectCommand.ExecuteNonQuery();
-                MySqlDataAdapter reader = new MySqlDataAdapter(selectCommand);
-                reader.Fill(praznici);
+                MySqlDataAdapter adapter = new MySqlDataAdapter(selectCommand);
+                adapter.Fill(praznici);
                 // "S V I" is the sentinel row added in Load, with id 999. It selects every active
                 // employee except those in the EXT sector.
                 if (cbSektor.Text == "S V I")
@@ -74,8 +74,8 @@ namespace RVServer
                 }
                 DataTable radnici = new DataTable();
 
-                reader = new MySqlDataAdapter(selectCommand);
-                reader.Fill(radnici);
+                adapter = new MySqlDataAdapter(selectCommand);
+                adapter.Fill(radnici);
                 // Columns are rebuilt only on a full refresh. A partial refresh relies on the day
                 // count of the previous build.
                 if (fullRefresh)
@@ -131,8 +131,8 @@ namespace RVServer
                             selectCommand.Parameters.AddWithValue("@zaposleniID", zaposleniID);
                             DataTable workingWeekends = new DataTable();
                             selectCommand.ExecuteNonQuery();
-                            reader = new MySqlDataAdapter(selectCommand);
-                            reader.Fill(workingWeekends);
+                            adapter = new MySqlDataAdapter(selectCommand);
+                            adapter.Fill(workingWeekends);
                             Boolean workOnSaturday = true;
                             Boolean workOnSunday = true;
                             //Check if it should work on saturday or sunday
@@ -164,11 +164,11 @@ namespace RVServer
                                 selectCommand.Parameters.AddWithValue("@danPosleKraj", danPosle + " 06:00:00");
                                 selectCommand.Parameters.AddWithValue("@zaposleniID", zaposleniID);
                                 DataTable workedToday = new DataTable();
-                                reader = new MySqlDataAdapter(selectCommand);
-                                reader.Fill(workedToday);
+                                adapter = new MySqlDataAdapter(selectCommand);
+                                adapter.Fill(workedToday);
                                 double trajanjeNocnogRada = 0;
                                 string trajanjeNocnogRadaDisplay;
-                                int brojSati=0;
+                                int brojRedova=0;
                                 double pauzaNocne=0;
                                 if (workedToday.Rows.Count > 0)
                                 {
@@ -180,31 +180,31 @@ namespace RVServer
                                         // row that has an arrival time. It depends on the weekday
                                         // of the report column and on which shift contains that
                                         // arrival.
-                                        if (!DBNull.Value.Equals(rowWorked["korigovanovu"]) && brojSati == 0)
+                                        if (!DBNull.Value.Equals(rowWorked["korigovanovu"]) && brojRedova == 0)
                                         {
                                             pauzaNocne = getBreakDuration(date.DayOfWeek, idSektora, Convert.ToDateTime(rowWorked["korigovanovu"]));
                                         }
-                                        brojSati++;
+                                        brojRedova++;
                                         if (!DBNull.Value.Equals(rowWorked["satiukupno"]))
                                         {
                                             if (!DBNull.Value.Equals(rowWorked["korigovanovu"]) && !DBNull.Value.Equals(rowWorked["korigovanovi"]))
                                             {
                                                 DateTime vremeDolaska=DateTime.Parse(rowWorked["korigovanovu"].ToString());
-                                                DateTime vremePreuzimanja= DateTime.Parse(rowWorked["korigovanovi"].ToString());
+                                                DateTime vremeOdlaska= DateTime.Parse(rowWorked["korigovanovi"].ToString());
                                                 // Arrival and departure fall on different dates, so
                                                 // the night is split at midnight. Before midnight it
                                                 // counts from arrival, or the whole 22:00–24:00 if
                                                 // arrival was earlier. After midnight it counts up
                                                 // to departure, capped at 06:00. Example: 23:30 to
                                                 // 04:15 gives 0.5 + 4.25 = 4.75 hours.
-                                                if (vremeDolaska.Date != vremePreuzimanja.Date)
+                                                if (vremeDolaska.Date != vremeOdlaska.Date)
                                                 {
                                                     if (vremeDolaska >= new DateTime(vremeDolaska.Year, vremeDolaska.Month, vremeDolaska.Day, 22, 0, 0))
-                                                        trajanjeNocnogRada += ((new DateTime(vremePreuzimanja.Year, vremePreuzimanja.Month, vremePreuzimanja.Day, 0, 0, 0) - vremeDolaska).TotalMinutes) / 60.0;
+                                                        trajanjeNocnogRada += ((new DateTime(vremeOdlaska.Year, vremeOdlaska.Month, vremeOdlaska.Day, 0, 0, 0) - vremeDolaska).TotalMinutes) / 60.0;
                                                     else
                                                         trajanjeNocnogRada += 2;
-                                                    if (vremePreuzimanja <= new DateTime(vremePreuzimanja.Year, vremePreuzimanja.Month, vremePreuzimanja.Day, 6, 0, 0))
-                                                        trajanjeNocnogRada += ((vremePreuzimanja - new DateTime(vremePreuzimanja.Year, vremePreuzimanja.Month, vremePreuzimanja.Day, 0, 0, 0)).TotalMinutes) / 60.0; 
+                                                    if (vremeOdlaska <= new DateTime(vremeOdlaska.Year, vremeOdlaska.Month, vremeOdlaska.Day, 6, 0, 0))
+                                                        trajanjeNocnogRada += ((vremeOdlaska - new DateTime(vremeOdlaska.Year, vremeOdlaska.Month, vremeOdlaska.Day, 0, 0, 0)).TotalMinutes) / 60.0; 
                                                     else
                                                         trajanjeNocnogRada += 6;
                                                 }
@@ -213,12 +213,12 @@ namespace RVServer
                                                 // time from 22:00, or from arrival if that is later,
                                                 // up to departure. Example: 14:00 to 23:00 gives 1
                                                 // hour.
-                                                if (vremePreuzimanja > new DateTime(vremePreuzimanja.Year, vremePreuzimanja.Month, vremePreuzimanja.Day, 22, 0, 0))
+                                                if (vremeOdlaska > new DateTime(vremeOdlaska.Year, vremeOdlaska.Month, vremeOdlaska.Day, 22, 0, 0))
                                                 {
-                                                    if (vremeDolaska < new DateTime(vremePreuzimanja.Year, vremePreuzimanja.Month, vremePreuzimanja.Day, 22, 0, 0))
-                                                        trajanjeNocnogRada += ((vremePreuzimanja - new DateTime(vremePreuzimanja.Year, vremePreuzimanja.Month, vremePreuzimanja.Day, 22, 0, 0)).TotalMinutes)/60.0;
+                                                    if (vremeDolaska < new DateTime(vremeOdlaska.Year, vremeOdlaska.Month, vremeOdlaska.Day, 22, 0, 0))
+                                                        trajanjeNocnogRada += ((vremeOdlaska - new DateTime(vremeOdlaska.Year, vremeOdlaska.Month, vremeOdlaska.Day, 22, 0, 0)).TotalMinutes)/60.0;
                                                     else
-                                                        trajanjeNocnogRada += ((vremePreuzimanja - vremeDolaska).TotalMinutes) / 60.0;
+                                                        trajanjeNocnogRada += ((vremeOdlaska - vremeDolaska).TotalMinutes) / 60.0;
                                                 }
                                                 // Morning part: an arrival at or before 06:00 adds
                                                 // the time from arrival up to departure, capped at
@@ -226,8 +226,8 @@ namespace RVServer
                                                 // gives 1.5 hours.
                                                 if (vremeDolaska <= (new DateTime(vremeDolaska.Year, vremeDolaska.Month, vremeDolaska.Day, 6, 0, 0)))
                                                 {
-                                                    if (vremePreuzimanja <= (new DateTime(vremeDolaska.Year, vremeDolaska.Month, vremeDolaska.Day, 6, 0, 0)))
-                                                        trajanjeNocnogRada += ((vremePreuzimanja - vremeDolaska).TotalMinutes) / 60.0;
+                                                    if (vremeOdlaska <= (new DateTime(vremeDolaska.Year, vremeDolaska.Month, vremeDolaska.Day, 6, 0, 0)))
+                                                        trajanjeNocnogRada += ((vremeOdlaska - vremeDolaska).TotalMinutes) / 60.0;
                                                     else
                                                         trajanjeNocnogRada += ((new DateTime(vremeDolaska.Year, vremeDolaska.Month, vremeDolaska.Day, 6, 0, 0) - vremeDolaska).TotalMinutes) / 60.0;
                                                 }
@@ -324,7 +324,7 @@ namespace RVServer
         {
             double retVal = 0;
             MySqlConnection con = new MySqlConnection(FrmLogIn.ConnString);
-            MySqlCommand selectCommand = new MySqlCommand(); 
+            MySqlCommand selectCommand;
             switch (dan)
             {
                 case DayOfWeek.Saturday:
@@ -343,8 +343,8 @@ namespace RVServer
                 con.Open();
                 DataTable shifts = new DataTable();
                 selectCommand.ExecuteNonQuery();
-                MySqlDataAdapter reader = new MySqlDataAdapter(selectCommand);
-                reader.Fill(shifts);
+                MySqlDataAdapter adapter = new MySqlDataAdapter(selectCommand);
+                adapter.Fill(shifts);
                 foreach (DataRow row in shifts.Rows)
                 {
                     TimeSpan pocetak = (TimeSpan)row["pocetak"], kraj = (TimeSpan)row["kraj"];
@@ -391,9 +391,9 @@ namespace RVServer
             _con = new MySqlConnection(FrmLogIn.ConnString);
             _con.Open();
             MySqlCommand selectCommand = new MySqlCommand("SELECT id,naziv FROM sektori where kategorija = 'sektor'", _con);
-            MySqlDataAdapter reader = new MySqlDataAdapter(selectCommand);
+            MySqlDataAdapter adapter = new MySqlDataAdapter(selectCommand);
             DataTable sektori = new DataTable();
-            reader.Fill(sektori);
+            adapter.Fill(sektori);
             _con.Close();
             // The sentinel's display text must match the check in ObradaListe exactly.
             sektori.Rows.Add(999, "S V I");
@@ -405,20 +405,20 @@ namespace RVServer
             dgvDani.AllowUserToAddRows = false;
             DoubleBuffered = true;
        
-            DataGridViewCellStyle _columnHeaderStyle = new DataGridViewCellStyle();
-            DataGridViewCellStyle _celldefaultstyle = new DataGridViewCellStyle();
-            _columnHeaderStyle.BackColor = Color.FromArgb(245, 246, 248);
-            _columnHeaderStyle.Font = new System.Drawing.Font("Tahoma", 7, FontStyle.Bold);
-            _columnHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            _columnHeaderStyle.WrapMode = DataGridViewTriState.True;
+            DataGridViewCellStyle columnHeaderStyle = new DataGridViewCellStyle();
+            DataGridViewCellStyle cellDefaultStyle = new DataGridViewCellStyle();
+            columnHeaderStyle.BackColor = Color.FromArgb(245, 246, 248);
+            columnHeaderStyle.Font = new System.Drawing.Font("Tahoma", 7, FontStyle.Bold);
+            columnHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            columnHeaderStyle.WrapMode = DataGridViewTriState.True;
 
-            dgvDani.ColumnHeadersDefaultCellStyle = _columnHeaderStyle;
-            _celldefaultstyle.BackColor = Color.WhiteSmoke;
-            _celldefaultstyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            _celldefaultstyle.Font = new System.Drawing.Font("Tahoma", 8f, FontStyle.Regular);
-            _celldefaultstyle.ForeColor = System.Drawing.Color.Black;
+            dgvDani.ColumnHeadersDefaultCellStyle = columnHeaderStyle;
+            cellDefaultStyle.BackColor = Color.WhiteSmoke;
+            cellDefaultStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            cellDefaultStyle.Font = new System.Drawing.Font("Tahoma", 8f, FontStyle.Regular);
+            cellDefaultStyle.ForeColor = System.Drawing.Color.Black;
 
-            dgvDani.DefaultCellStyle = _celldefaultstyle;
+            dgvDani.DefaultCellStyle = cellDefaultStyle;
             dgvDani.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCellsExceptHeader;
             dgvDani.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
         }
