@@ -104,10 +104,10 @@ namespace RVServer
                             DataTable dt = new DataTable();
                             adapter.Fill(dt);
 
-                            DateTime vremeKorekigovano = stupljen;
+                            DateTime vremeKorigovano = stupljen;
                             if (dt.Rows.Count > 0)
                             {
-                                vremeKorekigovano = KorekcijaVremena(stupljen, int.Parse(emp.Ui), (int)dt.Rows[0]["id"]);
+                                vremeKorigovano = KorekcijaVremena(stupljen, int.Parse(emp.Ui), (int)dt.Rows[0]["id"]);
                             }
                             // Two-minute window for repeated swipes: if a same-direction time
                             // between t-2min and t already exists, the event is not recorded
@@ -128,7 +128,7 @@ namespace RVServer
                                     komanda.Parameters.AddWithValue("@idradnika", emp.IdRadnika);
                                     komanda.Parameters.AddWithValue("@datum", stupljen.ToString("yyyy-MM-dd"));
                                     komanda.Parameters.AddWithValue("@vreme", stupljen);
-                                    komanda.Parameters.AddWithValue("@korigovano", vremeKorekigovano);
+                                    komanda.Parameters.AddWithValue("@korigovano", vremeKorigovano);
                                     komanda.ExecuteNonQuery();
                                 }
                                 readerIfExists.Close();
@@ -142,17 +142,16 @@ namespace RVServer
                                 if (!readerIfExists.HasRows)
                                 {
                                     readerIfExists.Close();
-                                    DateTime danaIzlaska = stupljen;
-                                    DateTime trenDan = stupljen.AddDays(-1);
+                                    DateTime prethodniDan = stupljen.AddDays(-1);
                                     // Latest still-open row from yesterday or today; datum desc
                                     // prefers today's, and allowing yesterday's lets a night shift
                                     // close after midnight.
-                                    MySqlCommand cdFindLastEntry = new MySqlCommand("Select id, korigovanovu from obradjeni_dani where datum between'" + trenDan.ToString("yyyy-MM-dd") + "' and '" + danaIzlaska.ToString("yyyy-MM-dd") + "' and zaposleniid =@id and vremeizlaska is null order by datum desc limit 1", uvodnaKon);
+                                    MySqlCommand cdFindLastEntry = new MySqlCommand("Select id, korigovanovu from obradjeni_dani where datum between'" + prethodniDan.ToString("yyyy-MM-dd") + "' and '" + stupljen.ToString("yyyy-MM-dd") + "' and zaposleniid =@id and vremeizlaska is null order by datum desc limit 1", uvodnaKon);
                                     cdFindLastEntry.Parameters.AddWithValue("@id", emp.IdRadnika);
                                     MySqlDataReader readerLastEntry = cdFindLastEntry.ExecuteReader();
                                     int resId = 0;
-                                    DateTime vremUlaska = new DateTime();
-                                    TimeSpan dt2 = TimeSpan.Zero;
+                                    DateTime vremeUlaska = new DateTime();
+                                    TimeSpan razlika = TimeSpan.Zero;
                                     if (readerLastEntry.HasRows)
                                     {
                                         while (readerLastEntry.Read())
@@ -160,22 +159,22 @@ namespace RVServer
                                             resId = int.Parse(readerLastEntry.GetValue(0).ToString());
                                             // Read from korigovanovu, so the gap below is measured
                                             // against the corrected entry.
-                                            vremUlaska = Convert.ToDateTime(readerLastEntry.GetValue(1).ToString());
+                                            vremeUlaska = Convert.ToDateTime(readerLastEntry.GetValue(1).ToString());
                                         }
-                                        dt2 = (stupljen - vremUlaska);
+                                        razlika = (stupljen - vremeUlaska);
                                     }
                                     readerLastEntry.Close();
 
                                     // Closes the open row only for a positive gap under 13 hours;
-                                    // dt2 stays zero when no open row exists. E.g. corrected entry
+                                    // razlika stays zero when no open row exists. E.g. corrected entry
                                     // 22:00, exit 06:00 next day gives 8 h, so it closes.
-                                    if ((dt2.TotalSeconds / 3600) < 13 && dt2 != TimeSpan.Zero && stupljen > vremUlaska)
+                                    if ((razlika.TotalSeconds / 3600) < 13 && razlika != TimeSpan.Zero && stupljen > vremeUlaska)
                                     {
                                         cdFindLastEntry = uvodnaKon.CreateCommand();
                                         cdFindLastEntry.CommandText = "update obradjeni_dani set vremeizlaska = @vreme, korigovanovi = @korigovano where id=@id";
                                         cdFindLastEntry.Parameters.AddWithValue("@vreme", stupljen);
                                         cdFindLastEntry.Parameters.AddWithValue("@id", resId);
-                                        cdFindLastEntry.Parameters.AddWithValue("@korigovano", vremeKorekigovano);
+                                        cdFindLastEntry.Parameters.AddWithValue("@korigovano", vremeKorigovano);
                                         cdFindLastEntry.ExecuteNonQuery();
                                         cdFindLastEntry.Parameters.Clear();
                                         // Must follow the update above, since it reads the stored
@@ -194,7 +193,7 @@ namespace RVServer
                                         komanda.Parameters.AddWithValue("@idradnika", emp.IdRadnika);
                                         komanda.Parameters.AddWithValue("@datum", stupljen.ToString("yyyy-MM-dd"));
                                         komanda.Parameters.AddWithValue("@vreme", stupljen);
-                                        komanda.Parameters.AddWithValue("@korigovano", vremeKorekigovano);
+                                        komanda.Parameters.AddWithValue("@korigovano", vremeKorigovano);
                                         komanda.ExecuteNonQuery();
                                     }
                                 }
@@ -202,9 +201,9 @@ namespace RVServer
                             }
 
                         }
-                        catch (Exception e34)
+                        catch (Exception ex)
                         {
-                            MessageBox.Show("Greska pri upisu u bazu: " + e34);
+                            MessageBox.Show("Greska pri upisu u bazu: " + ex);
                         }
                         finally
                         {
@@ -358,9 +357,7 @@ namespace RVServer
 
             int year = ((int)dateTimeValue) + 2000;
 
-            DateTime date = new DateTime(year, month, day, hour, minute, second);
-
-            return date;
+            return new DateTime(year, month, day, hour, minute, second);
         }
 
         /// <summary>
@@ -369,8 +366,7 @@ namespace RVServer
         /// </summary>
         public static Int32 ConvertDateTimeToRtLog(DateTime dt)
         {
-            int val = ((((dt.Year - 2000) * 12 * 31) + ((dt.Month - 1) * 31) + (dt.Day - 1)) * 86400) + dt.Hour * 60 * 60 + dt.Minute * 60 + dt.Second;
-            return val;
+            return ((((dt.Year - 2000) * 12 * 31) + ((dt.Month - 1) * 31) + (dt.Day - 1)) * 86400) + dt.Hour * 60 * 60 + dt.Minute * 60 + dt.Second;
         }
 
         // brisanje log-a u rasponu datuma
