@@ -66,7 +66,7 @@ namespace RVServer
             
             Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "data");
 
-            #region Load Cloud Settings
+            #region Load Reader Settings
             var ip = ini.GetPrivateProfileString("connection", "IP", "");
             foreach (var i in ip.Split(','))
             {
@@ -104,27 +104,26 @@ namespace RVServer
             MySqlConnection myConnection = new MySqlConnection(ConnString);
             myConnection.Open();
 
-            MySqlCommand myCommand2 = new MySqlCommand("SELECT * FROM parametri", myConnection);
-            MySqlDataAdapter da2 = new MySqlDataAdapter(myCommand2);
-            DataTable dt2 = new DataTable();
-            da2.Fill(dt2);
+            MySqlCommand command = new MySqlCommand("SELECT * FROM parametri", myConnection);
+            MySqlDataAdapter adapter = new MySqlDataAdapter(command);
+            DataTable parametri = new DataTable();
+            adapter.Fill(parametri);
             myConnection.Close();
 
-            offsetUlaz = int.Parse(dt2.Rows[4][2].ToString());
-            offsetIzlaz = int.Parse(dt2.Rows[5][2].ToString());
-            tolerancijaKas = int.Parse(dt2.Rows[0][2].ToString());
-            vikendUFond = ((int)dt2.Rows[6][2] != 0);
-            OdstupanjePrekovremeni = Convert.ToDouble(dt2.Rows[2][2])/60;
-            Osvezavanje = (int) dt2.Rows[3][2];
-            TopliObrok = (int)dt2.Rows[7][2];
+            offsetUlaz = int.Parse(parametri.Rows[4][2].ToString());
+            offsetIzlaz = int.Parse(parametri.Rows[5][2].ToString());
+            tolerancijaKas = int.Parse(parametri.Rows[0][2].ToString());
+            vikendUFond = ((int)parametri.Rows[6][2] != 0);
+            OdstupanjePrekovremeni = Convert.ToDouble(parametri.Rows[2][2])/60;
+            Osvezavanje = (int) parametri.Rows[3][2];
+            TopliObrok = (int)parametri.Rows[7][2];
 
 
         }
 
         public static void switchServiceState(Boolean active, String source)
         {
-            MySqlConnection myConnection = null;
-            myConnection = new MySqlConnection(ConnString);
+            MySqlConnection myConnection = new MySqlConnection(ConnString);
             try
             {
                 String sourceMachine = Environment.MachineName;
@@ -189,29 +188,29 @@ namespace RVServer
 
                     cmd = _con1.CreateCommand();
                     cmd.CommandText = "SELECT * FROM roles WHERE id=" + role; // privilegije koje se vezu za ID roles
-                    MySqlDataReader dt1 = cmd.ExecuteReader();
+                    MySqlDataReader dr1 = cmd.ExecuteReader();
 
-                    if (dt1.HasRows)
+                    if (dr1.HasRows)
                     {
-                        while (dt1.Read())
+                        while (dr1.Read())
                         {
-                            pristutvo = dt1.GetBoolean(2); // poverovo se privilegije
-                            rlview = dt1.GetBoolean(3);
-                            rledit = dt1.GetBoolean(4);
-                            importdata = dt1.GetBoolean(5);
-                            zaposleniview = dt1.GetBoolean(6);
-                            zaposleniedit = dt1.GetBoolean(7);
-                            izvestaji = dt1.GetBoolean(8);
-                            administracija = dt1.GetBoolean(9);
-                            podesavanje = dt1.GetBoolean(10);
-                            addusers = dt1.GetBoolean(11);
-                            exportdata = dt1.GetBoolean(12);
+                            pristutvo = dr1.GetBoolean(2); // poverovo se privilegije
+                            rlview = dr1.GetBoolean(3);
+                            rledit = dr1.GetBoolean(4);
+                            importdata = dr1.GetBoolean(5);
+                            zaposleniview = dr1.GetBoolean(6);
+                            zaposleniedit = dr1.GetBoolean(7);
+                            izvestaji = dr1.GetBoolean(8);
+                            administracija = dr1.GetBoolean(9);
+                            podesavanje = dr1.GetBoolean(10);
+                            addusers = dr1.GetBoolean(11);
+                            exportdata = dr1.GetBoolean(12);
 
 
                         }
                     }
 
-                    dt1.Close();
+                    dr1.Close();
                     _con1.Close(); 
                     if (SingleMenu)
                     {
