@@ -26,8 +26,6 @@ namespace RVServer
         private System.Windows.Forms.Timer _connectionTimer = new System.Windows.Forms.Timer();
         private static System.Windows.Forms.Timer rtLogTimer = new System.Windows.Forms.Timer();
         System.ServiceProcess.ServiceController service = new System.ServiceProcess.ServiceController("RVServerService", FrmLogIn.Ip);
-        MySqlConnection con5;
-        MySqlDataAdapter da5;
 
         public RvServer()
         {
@@ -275,11 +273,10 @@ namespace RVServer
             var saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = "Excell files|*.csv";
 
-            string nameTime = "RTLog " + DateTime.Now.ToShortDateString();
+            string fileName = "RTLog " + DateTime.Now.ToShortDateString();
             // ToShortDateString follows the current culture and may contain '/', which is not
             // allowed in a file name.
-            string time = nameTime.Replace('/', '.');
-            saveFileDialog.FileName = time;
+            saveFileDialog.FileName = fileName.Replace('/', '.');
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 var data = getLog();
@@ -377,7 +374,7 @@ namespace RVServer
 
                 if (file.ShowDialog() == DialogResult.OK)
                 {
-                    logList = File.ReadAllLines(file.FileName.ToString()).ToList();
+                    logList = File.ReadAllLines(file.FileName).ToList();
 
                 }
             }
@@ -395,8 +392,7 @@ namespace RVServer
                 misc.StringList = logList;
                 // Processing runs off the UI thread so the form stays responsive. Progress steps
                 // are sent back with BeginInvoke.
-                var threadStart = new ParameterizedThreadStart(proccessData);
-                var thread = new Thread(threadStart);
+                var thread = new Thread(proccessData);
                 pbStatus.Minimum = 1;
                 // There is one progress step per line read, including the header and skipped
                 // lines.
@@ -411,16 +407,16 @@ namespace RVServer
 
         private void proccessData(object data)
         {
-            Misc starEndLog = data as Misc;
-            if (starEndLog != null)
+            Misc startEndLog = data as Misc;
+            if (startEndLog != null)
             {
                 try
                 {
                     // Existing logs in the range are deleted before the import, so re-importing a
                     // range does not double it. If a later line throws, the range stays only
                     // partly refilled.
-                    DM.DeleteLog(starEndLog.DateTimes[0], starEndLog.DateTimes[1]);
-                    foreach (string line in starEndLog.StringList)
+                    DM.DeleteLog(startEndLog.DateTimes[0], startEndLog.DateTimes[1]);
+                    foreach (string line in startEndLog.StringList)
                     {
                         string[] parts = line.Split(',');
                         // This skips short lines (fewer than the seven fields up to the time),
@@ -432,7 +428,7 @@ namespace RVServer
                             // whole import in the catch below.
                             DateTime logtime = DataManager.ConvertDateTimeFromRtLog(int.Parse(parts[6]));
                             // Both range ends are inclusive.
-                            if (logtime >= starEndLog.DateTimes[0] && logtime <= starEndLog.DateTimes[1])
+                            if (logtime >= startEndLog.DateTimes[0] && logtime <= startEndLog.DateTimes[1])
                                 DM.proccessData(parts);
                         }
                         MethodInvoker methodInvoker = new MethodInvoker(() => pbStatus.PerformStep());
@@ -446,7 +442,7 @@ namespace RVServer
                         }
                     }
                     // The count shown is every line read, not only the lines imported.
-                    MessageBox.Show(@"Uspesan uvoz podataka iz uredjaja! Uvezeno " + starEndLog.StringList.Count + @" podataka za : " + DM.vremeIzvrsenja);
+                    MessageBox.Show(@"Uspesan uvoz podataka iz uredjaja! Uvezeno " + startEndLog.StringList.Count + @" podataka za : " + DM.vremeIzvrsenja);
                 }
                 catch (Exception ex)
                 {
@@ -519,7 +515,7 @@ namespace RVServer
                 }
 
                 // The result goes to the first configured reader as the "user" table.
-                int u = DeviceCommunicator.Instance.SetDataToDevice(IpAddresses[0], dataString, "user");
+                DeviceCommunicator.Instance.SetDataToDevice(IpAddresses[0], dataString, "user");
             }
         }
 
@@ -556,9 +552,8 @@ namespace RVServer
             var saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = "SQL files|*.sql";
 
-            string nameTime = "Backup RV Admin baza " + DateTime.Now.ToShortDateString();
-            string time = nameTime.Replace('/', '.');
-            saveFileDialog.FileName = time;
+            string fileName = "Backup RV Admin baza " + DateTime.Now.ToShortDateString();
+            saveFileDialog.FileName = fileName.Replace('/', '.');
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 // This appends to FrmLogIn.ConnString, which must already end with ';'. With
