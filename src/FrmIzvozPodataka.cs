@@ -255,9 +255,9 @@ namespace RVServer
                 XLWorkbook workbook = new XLWorkbook();
                 workbook.Worksheets.Add(kopija, "Izvoz RVAdmin");
                 IXLWorksheet worksheet = null;
-                // red is the worksheet column index. Data rows start at 2 because row 1 holds the
+                // kolona is the worksheet column index. Data rows start at 2 because row 1 holds the
                 // header.
-                int red = 1;
+                int kolona = 1;
                 if (workbook.TryGetWorksheet("Izvoz RVAdmin", out worksheet))
                 {
                     for (int i = 0; i < lstZaglavlje.Items.Count; i++)
@@ -266,16 +266,16 @@ namespace RVServer
                         {
                             for (int j = 2; j <= dgvPrikaz.RowCount + 1; j++)
                             {
-                                int kolona;
+                                int broj;
                                 // Cells whose text parses as an integer become numbers shown with
                                 // no decimals.
-                                if (int.TryParse(worksheet.Cell(j, red).Value.ToString(), out kolona))
+                                if (int.TryParse(worksheet.Cell(j, kolona).Value.ToString(), out broj))
                                 {
-                                    worksheet.Cell(j, red).Style.NumberFormat.Format = "0";
-                                    worksheet.Cell(j, red).DataType = XLDataType.Number;
+                                    worksheet.Cell(j, kolona).Style.NumberFormat.Format = "0";
+                                    worksheet.Cell(j, kolona).DataType = XLDataType.Number;
                                 }
                             }
-                            red++;
+                            kolona++;
                         }
                     }
 
@@ -400,7 +400,7 @@ namespace RVServer
             // btnExportDBF
             // 
             this.btnExportDBF.Enabled = false;
-            this.btnExportDBF.Image = RVServer.Properties.Resources._6311686;
+            this.btnExportDBF.Image = RVServer.Properties.Resources.dbf;
             this.btnExportDBF.Location = new Point(349, 400);
             this.btnExportDBF.Name = "btnExportDBF";
             this.btnExportDBF.Size = new Size(75, 55);

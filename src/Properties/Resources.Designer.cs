@@ -45,9 +45,9 @@ namespace RVServer.Properties
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("list", resourceCulture); }
         }
 
-        internal static System.Drawing.Bitmap _6311686
+        internal static System.Drawing.Bitmap dbf
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("_6311686", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("dbf", resourceCulture); }
         }
 
         internal static System.Drawing.Bitmap export_excel
