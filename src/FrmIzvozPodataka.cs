@@ -76,11 +76,11 @@ namespace RVServer
             string[] oznaka = Legenda.Split(new char[] { ',' });
             foreach (string s in oznaka)
             {
-                // Each entry needs a '-' or reading oznake1[1] throws, and a repeated code throws
+                // Each entry needs a '-' or reading delovi[1] throws, and a repeated code throws
                 // in Add. Text after a second '-' is dropped, so "A - Absent" gives the key "A"
                 // and the value "Absent".
-                string[] oznake1 = s.Split(new char[] { '-' });
-                oznake.Add(oznake1[0].Trim(), oznake1[1].Trim());
+                string[] delovi = s.Split(new char[] { '-' });
+                oznake.Add(delovi[0].Trim(), delovi[1].Trim());
 
             }
         }

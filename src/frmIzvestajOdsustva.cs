@@ -55,9 +55,9 @@ namespace RVServer
 
             cmd = new MySqlCommand("SELECT id,CONCAT_WS(' ',prezime, ime) as punoime FROM zaposleni where aktivan=1 order by prezime", con);
             ad = new MySqlDataAdapter(cmd);
-            DataTable z = new DataTable();
-            ad.Fill(z);
-            cbZaposleni.DataSource = z;
+            DataTable zaposleni = new DataTable();
+            ad.Fill(zaposleni);
+            cbZaposleni.DataSource = zaposleni;
             cbZaposleni.ValueMember = "id";
             cbZaposleni.DisplayMember = "punoime";
             // The employee list stays disabled until chkIndividualni is checked, and sector choice
@@ -135,10 +135,10 @@ namespace RVServer
                 cmd.Parameters.AddWithValue("@id", row["id"]);
                 cmd.Parameters.AddWithValue("@tip", cbTipoviOdsustva.SelectedValue);
                 ad = new MySqlDataAdapter(cmd);
-                DataTable o = new DataTable();
-                ad.Fill(o);
+                DataTable odsustva = new DataTable();
+                ad.Fill(odsustva);
                 // Employees with no absences of the chosen type in the year get no row.
-                if (o.Rows.Count > 0)
+                if (odsustva.Rows.Count > 0)
                 {
                     string[] temps = new string[17];
                     temps[0] = row["id"].ToString();
@@ -150,7 +150,7 @@ namespace RVServer
                     {
                         DateTime mes = new DateTime((int)nudGodina.Value, j + 1, 1);
                         int suma1 = 0;
-                        foreach (DataRow item in o.Rows)
+                        foreach (DataRow item in odsustva.Rows)
                         {
                             DateTime pocetak = DateTime.Parse(item["od"].ToString());
                             DateTime kraj = DateTime.Parse(item["do"].ToString());
