@@ -158,7 +158,8 @@ namespace RVServer
                     // a number or date field takes. OleDb binds '?' by position, so the parameter
                     // names are not used. Parameters are cleared for each row because the same
                     // command is reused.
-                    command.Parameters.AddWithValue("@p" + i, row[alTableColumnsName[i].ToString()] == DBNull.Value ? (object)DBNull.Value : row[alTableColumnsName[i].ToString()].ToString());
+                    object vrednost = row[alTableColumnsName[i].ToString()];
+                    command.Parameters.AddWithValue("@p" + i, vrednost == DBNull.Value ? vrednost : vrednost.ToString());
                 }
 
                 insertString = insertString.Substring(0, insertString.Length - 1) + ")";
